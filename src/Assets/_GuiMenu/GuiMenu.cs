@@ -644,7 +644,7 @@ drawHeight = GUI.skin.GetStyle("definitionText").CalcHeight(new GUIContent(str),
 infoRect = new Rect(0, Screen.height - (drawHeight + bottomBarHeight + 50), Screen.width, drawHeight + 50);
 }
 
-public virtual void  drawActionInfo()
+public virtual void  drawActionInfo(int windowId)
 {
 string str = string.Empty;
 string popupSize = string.Empty;

@@ -3,7 +3,7 @@ using System;
 
 public partial class guiMenu
 {
- 	public override void drawCorrectBottomBar(){
+ 	public virtual void drawCorrectBottomBar(){
     	bool tempYes = true;
 
 		if((onHomeScreen || !contentLoaded || refMan.quizManager().isQuizInProgress()) && !inGalleryMovie)
@@ -32,7 +32,7 @@ public partial class guiMenu
 		}
 	}
 
-	public override void drawScrollBar(Vector2 pos, float viewHeight, float windowHeight, float yPos)
+	public virtual void drawScrollBar(Vector2 pos, float viewHeight, float windowHeight, float yPos)
 	{ 
 		if(windowHeight >= viewHeight)      return;
 	
@@ -58,7 +58,7 @@ public partial class guiMenu
 		GUI.color = origColor;                   
 	}  
 	
-	public override bool shouldDisplayExploreBoneBox()
+	public virtual bool shouldDisplayExploreBoneBox()
 	{
 		//check to see if the object already has a corresponding piano_key
 		if(refMan.selectionFunctions().lastSelectedObject == null){
@@ -93,7 +93,7 @@ public partial class guiMenu
 		}
 	}
 
-	public override void displayExploreBoneBox(float xPos, float yPos)
+	public virtual void displayExploreBoneBox(float xPos, float yPos)
 	{
 		GameObject gam = null;
 		if(selectionFunctionsReference.selectedObjects[0].GetType() == typeof(GameObject))
@@ -129,14 +129,14 @@ public partial class guiMenu
 		}
 	}
 
-	public override void adjustCameraWindowSize()
+	public virtual void adjustCameraWindowSize()
 	{
 		float topPercent = topBarHeight / (float)(Screen.height);
 		float bottomPercent = bottomBarHeight / (float)(Screen.height);
 		mainScriptReference.mainCamera.camera.rect = new Rect(0,bottomPercent,1,1-(topPercent+bottomPercent));
 	}
 
-	public override void incrementSearchScroll(float adjustment)
+	public virtual void incrementSearchScroll(float adjustment)
 	{
 		if(helpFlag)
 		{
@@ -165,7 +165,7 @@ public partial class guiMenu
 		}
 	}
 
-	public override void displaySearchType(Rect drawRegion)
+	public virtual void displaySearchType(Rect drawRegion)
 	{
 		string mode = null;
 		string tagText = null;
@@ -234,7 +234,7 @@ public partial class guiMenu
 		
 	}
 
-	public override void displaySearchingItems()
+	public virtual void displaySearchingItems()
 	{
 		bool tempYes = true;
 		var searchFontSize = 14;

@@ -208,7 +208,7 @@ public class loadFirstScene : MonoBehaviour {
 
 	                 public void Update ( )  {
 		bool _true = true;
-		if ( jsStart == _true && Application.CanStreamedLevelBeLoaded(1) ) Application.LoadLevel(1); else if ( Application.CanStreamedLevelBeLoaded(1) && !pluginReady ) {
+		if ( jsStart == _true && Application.CanStreamedLevelBeLoaded(1) ) { Application.LoadLevel(1); jsStart = false; } else if ( Application.CanStreamedLevelBeLoaded(1) && !pluginReady ) {
 			pluginReady = true;
 			Application.ExternalCall("pluginReady", "unity");
 			Application.ExternalCall("ready", "vb", _true);

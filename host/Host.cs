@@ -1,0 +1,127 @@
+// The start: runs the app's scenes on the engine stand-in and feeds it commands, one a line.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+public static class Host
+{
+    public static void Start(string dataDir = null, int width = 1024, int height = 768)
+    {
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        Player.dataPath = Path.GetFullPath(dataDir ?? "skeleton-data");
+        Directory.CreateDirectory(Player.dataPath);
+        Player.Reset();
+        Screen.SetResolution(width, height, false);
+        Scenes.Register();
+        Player.LoadLevel(0);
+    }
+
+    static void Frames(int n) { for (int i = 0; i < n; i++) Player.Frame(); }
+    static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+    static int Button(string[] a, int i) => a.Length > i ? Array.IndexOf(new[] { "left", "right", "middle" }, a[i]) : 0;
+
+    /// Runs one command; false after quit.
+    public static bool Run(string line)
+    {
+        string[] a = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (a.Length == 0 || a[0].StartsWith("#")) return true;
+        string rest = line.Trim().Substring(a[0].Length).Trim();
+        switch (a[0])
+        {
+            case "frames": Frames(int.Parse(a[1])); break;
+            case "wait": Frames((int)Math.Ceiling(F(a[1]) / Time.fixedStep)); break;
+            case "click":
+            case "dblclick":
+                Input.MoveMouse(F(a[1]), F(a[2]));
+                for (int c = 1; c <= (a[0] == "click" ? 1 : 2); c++) { Input.PressMouse(0, c); Frames(1); Input.ReleaseMouse(0); Frames(1); }
+                Frames(30);
+                break;
+            case "drag":
+                int b = Button(a, 5);
+                float x1 = F(a[1]), y1 = F(a[2]), x2 = F(a[3]), y2 = F(a[4]);
+                Input.MoveMouse(x1, y1); Input.PressMouse(b); Frames(1);
+                for (int s = 1; s <= 10; s++) { Input.MoveMouse(x1 + (x2 - x1) * s / 10, y1 + (y2 - y1) * s / 10); Frames(1); }
+                Input.ReleaseMouse(b); Frames(5);
+                break;
+            case "scroll": Input.Scroll(F(a[1])); Frames(2); break;
+            case "key": Input.PressKey(a.Length > 2 ? rest : a[1], KeyChar(rest)); Frames(1); Input.ReleaseKey(rest); Frames(2); break;
+            case "hold": Input.PressKey(rest, KeyChar(rest)); Frames(1); break;
+            case "release": Input.ReleaseKey(rest); Frames(1); break;
+            case "type":
+                foreach (char ch in rest) { string k = ch == ' ' ? "space" : ch.ToString().ToLowerInvariant(); Input.PressKey(k, ch); Frames(1); Input.ReleaseKey(k); }
+                Frames(1);
+                break;
+            case "send":
+                var target = GameObject.Find(a[1]);
+                if (target == null) Player.Out("send: no object " + a[1]);
+                else target.SendMessage(a[2], a.Length > 3 ? string.Join(" ", a.Skip(3)) : "");
+                Frames(2);
+                break;
+            case "fullscreen": Screen.fullScreen = !Screen.fullScreen; Frames(2); break;
+            case "screen": Describe(); break;
+            case "quit": return false;
+            default: Player.Out("unknown command: " + a[0]); break;
+        }
+        return true;
+    }
+
+    static char KeyChar(string key) => key.Length == 1 ? key[0] : key == "space" ? ' ' : key == "return" ? '\n' : '\0';
+
+    /// Prints what the last frame drew, the model and the camera, and what sound or movie plays.
+    public static void Describe()
+    {
+        Player.Out($"== screen {Screen.width}x{Screen.height}{(Screen.fullScreen ? " fullscreen" : "")}, GUI controls: {GUI.drawn.Count}");
+        foreach (var c in GUI.drawn) Player.Out("  " + c);
+        var component = GameObject.Find("component");
+        var parts = new List<string>();
+        foreach (var root in new[] { component, GameObject.Find("Animation") })
+            if (root != null) Walk(root.transform, parts);
+        Player.Out($"== model: {parts.Count} visible parts");
+        foreach (var p in parts) Player.Out("  " + p);
+        var cam = GameObject.Find("Main Camera");
+        if (cam != null)
+        {
+            var oic = cam.GetComponent<ObjectInspectionCamera>();
+            Player.Out($"== camera x={oic.x:0.##} y={oic.y:0.##} distance={oic.distance:0.##} pivot={oic.pivotPosition} position={cam.transform.position}");
+            var audio = cam.audio;
+            if (audio != null && audio.clip != null) Player.Out($"== sound {audio.clip.name} {(audio.isPlaying ? "playing" : "stopped")} at {audio.time:0.##}s");
+        }
+        foreach (var c in GUI.drawn.Where(c => c.image is MovieTexture).Select(c => (MovieTexture)c.image).Distinct())
+            Player.Out($"== movie {c.name} {(c.isPlaying ? "playing" : "paused")} at {c.time:0.##}s of {c.duration:0.##}s");
+    }
+
+    static void Walk(Transform t, List<string> parts)
+    {
+        if (!t.gameObject.activeInHierarchy) return;
+        var r = t.renderer;
+        if (r != null && r.enabled)
+        {
+            var m = r.material;
+            Color e = m.GetColor("_Emission");
+            parts.Add($"{t.name} shader={m.shader?.name} tag={t.tag}" + (m.color.a < 1 ? $" alpha={m.color.a:0.##}" : "")
+                + (e.r + e.g + e.b > 0 ? " highlighted" : ""));
+        }
+        foreach (Transform c in t) Walk(c, parts);
+    }
+
+    public static int Main(string[] args)
+    {
+        string data = null, script = null;
+        int w = 1024, h = 768;
+        for (int i = 0; i < args.Length; i++)
+        {
+            if (args[i] == "--data") data = args[++i];
+            else if (args[i] == "--size") { var s = args[++i].Split('x'); w = int.Parse(s[0]); h = int.Parse(s[1]); }
+            else script = args[i];
+        }
+        Start(data, w, h);
+        TextReader input = script != null ? new StreamReader(script) : Console.In;
+        string line;
+        while ((line = input.ReadLine()) != null)
+            if (!Run(line)) break;
+        return 0;
+    }
+}
