@@ -20,6 +20,8 @@ namespace UnityEngine
         static int pendingLevel = -1;
         static AsyncOperation pendingAsync;
         public static int frameCount;
+        /// How long an asynchronous level load takes.
+        public static float asyncLoadSeconds = 1;
         public static Action<string> output = Console.WriteLine;
         public static string resourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
         public static string dataPath = Path.Combine(Path.GetTempPath(), "skeleton-data");
@@ -83,7 +85,7 @@ namespace UnityEngine
         internal static void RequestLevel(int level) => pendingLevel = level;
         internal static AsyncOperation RequestLevel(string name)
         {
-            pendingAsync = new AsyncOperation { level = levelNames.IndexOf(name) };
+            pendingAsync = new AsyncOperation { level = levelNames.IndexOf(name), readyAt = Time.time + asyncLoadSeconds };
             return pendingAsync;
         }
 
@@ -94,7 +96,7 @@ namespace UnityEngine
             Time.deltaTime = Time.fixedStep;
             Time.time += Time.deltaTime;
             if (pendingLevel >= 0) { int l = pendingLevel; pendingLevel = -1; LoadLevel(l); }
-            if (pendingAsync != null && !pendingAsync.isDone) { var a = pendingAsync; pendingAsync = null; if (a.level >= 0) LoadLevel(a.level); a.isDone = true; }
+            if (pendingAsync != null && !pendingAsync.isDone && Time.time >= pendingAsync.readyAt) { var a = pendingAsync; pendingAsync = null; if (a.level >= 0) LoadLevel(a.level); a.isDone = true; }
             foreach (var b in Live().Where(b => b.enabled && !b.started).ToList()) { b.started = true; Call(b, "Start"); }
             Event.current = Input.FrameEvent();
             foreach (var b in Live().Where(b => b.enabled).ToList()) Call(b, "FixedUpdate");
@@ -146,7 +148,7 @@ namespace UnityEngine
     public class WaitForSeconds : YieldInstruction { internal float seconds, until; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
     public class WaitForEndOfFrame : YieldInstruction { }
     public class WaitForFixedUpdate : YieldInstruction { }
-    public class AsyncOperation : YieldInstruction { internal int level; public bool isDone { get; internal set; } public float progress => isDone ? 1 : 0; }
+    public class AsyncOperation : YieldInstruction { internal int level; internal float readyAt; public bool isDone { get; internal set; } public float progress => isDone ? 1 : 0; }
 
     public static class Time
     {

@@ -717,6 +717,8 @@ public partial class guiMenu : MonoBehaviour {
 	public virtual void goToLoadingScreen () {
 	
 		bgImage = Resources.Load("loading/bg_landscape") as Texture2D;
+		loadingWidth = standardWidth;
+		loadingHeight = standardHeight;
 		
 		spinnerTextures = new Texture2D[8];
 		
