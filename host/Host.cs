@@ -75,13 +75,12 @@ public static class Host
     {
         Player.Out($"== screen {Screen.width}x{Screen.height}{(Screen.fullScreen ? " fullscreen" : "")}, GUI controls: {GUI.drawn.Count}");
         foreach (var c in GUI.drawn) Player.Out("  " + c);
-        var component = GameObject.Find("component");
+        var cam = GameObject.Find("Main Camera");
         var parts = new List<string>();
-        foreach (var root in new[] { component, GameObject.Find("Animation") })
-            if (root != null) Walk(root.transform, parts);
+        foreach (var root in new[] { GameObject.Find("component"), GameObject.Find("Animation") })
+            if (root != null && cam != null && cam.camera.cullingMask != 0) Walk(root.transform, parts);
         Player.Out($"== model: {parts.Count} visible parts");
         foreach (var p in parts) Player.Out("  " + p);
-        var cam = GameObject.Find("Main Camera");
         if (cam != null)
         {
             var oic = cam.GetComponent<ObjectInspectionCamera>();

@@ -27,6 +27,8 @@ public class App
         return this;
     }
 
+    public App Click(string textOrStyle, string kind = "Button") => Run("click " + At(textOrStyle, kind));
+
     public static T Body<T>() where T : Component => GameObject.Find("Body").GetComponent<T>();
     public static ReferenceManager RefMan => GameObject.Find("RefMan").GetComponent<ReferenceManager>();
 

@@ -488,7 +488,7 @@ public partial class guiMenu : MonoBehaviour
 
             if (screenMode == "MAX" && !_showGradientBackground && !inGalleryMovie && !drawFlag)
             {
-                if (quickviewsFlag && lastQuickviewsSelection != "cross_section" ||
+                if (quickviewsFlag && lastQuickviewsSelection != "cross-section" ||
                     jointsQuickview ||
                      refMan.animationMan().animationModeIsOn() && !quickviewsFlag)
                 {

@@ -193,7 +193,11 @@ public partial class guiMenu : MonoBehaviour
     {
 		List<linkObject> linksArray = null;
 		if (jointsQuickview || (refMan.animationMan().animationModeIsOn()))
+		{
+			if (!systemLoadingBarReference.linkExists("joints", quickviewsShortName))
+				return;
             linksArray = systemLoadingBarReference.getLinks("joints", quickviewsShortName);		
+		}
 		else
 		{
 			if (!systemLoadingBarReference.linkExists(lastQuickviewsSelection, quickviewsShortName))
