@@ -45,6 +45,7 @@ public static class Scenes
         Obj("systemLoadBarFill", gui, typeof(GUITexture), typeof(systemLoadingBar));
         var guiCamera = Obj("GUI Camera", null, typeof(Camera));
         guiCamera.camera.orthographic = true;
+        guiCamera.transform.position = new Vector3(0, 1000, 0);   // the GUI layer, away from the model
         Obj("Joystick", guiCamera, typeof(Renderer));
 
         // What the Inspector set: ReferenceManager's references.

@@ -551,7 +551,7 @@ public class SelectionFunctions : MonoBehaviour
 
         for (int i = 0; i < selectedObjects.Count; i++)
         {
-            if(selectedObjects[i] == obj)
+            if(selectedObjects[i] == obj.gameObject)
                 reSelect = true;
         }
 
@@ -716,7 +716,7 @@ public class SelectionFunctions : MonoBehaviour
 
                         timelineManagerFunctionsReference.selectionHash[mysteryOBJ.transform.GetInstanceID()] = 1;
 
-                        if (mysteryOBJ.name.IndexOf("@") != 0 || mysteryOBJ.parent.name.IndexOf("@") >= 0)
+                        if (mysteryOBJ.name.IndexOf("@") > 0 || mysteryOBJ.parent.name.IndexOf("@") >= 0)
                         {
                             guiMenuReference.forceDefinitionScroll = true;
                         }
