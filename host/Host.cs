@@ -100,7 +100,7 @@ public static class Host
         {
             var m = r.material;
             Color e = m.GetColor("_Emission");
-            parts.Add($"{t.name} shader={m.shader?.name} tag={t.tag}" + (m.color.a < 1 ? $" alpha={m.color.a:0.##}" : "")
+            parts.Add($"{t.name} shader={m.shader?.name} tag={t.tag}" + (m.mainTexture != null ? $" tex={m.mainTexture.name}" : "") + (m.color.a < 1 ? $" alpha={m.color.a:0.##}" : "")
                 + (e.r + e.g + e.b > 0 ? " highlighted" : ""));
         }
         foreach (Transform c in t) Walk(c, parts);

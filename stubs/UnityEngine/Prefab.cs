@@ -1,5 +1,5 @@
 // Stand-in for the Unity 4 engine (UnityEngine): prefabs and Instantiate. A prefab here is a plain text file
-// (Resources/**/*.prefab) listing placeholder parts, one a line: name|parent|x,y,z|width,height,depth|material|shader
+// (Resources/**/*.prefab) listing placeholder parts, one a line: name|parent|x,y,z|width,height,depth|material|shader[|texture]
 // (no size: a group without a renderer); "#animation SECONDS" gives the root an Animation of that length. Not Unity.
 using System.Collections.Generic;
 using System.Globalization;
@@ -67,6 +67,7 @@ namespace UnityEngine
                     var r = g.AddComponent<Renderer>();
                     r.meshSize = V(f[3]);
                     r.sharedMaterial = new Material(Shader.Find(f.Length > 5 ? f[5] : "Diffuse")) { name = f.Length > 4 ? f[4] : f[0] };
+                    if (f.Length > 6) r.sharedMaterial.mainTexture = Resources.Load(f[6]) as Texture;
                 }
                 made[f[0]] = g;
             }

@@ -32,7 +32,7 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
+        public bool enabled { get; set; } = true;
         /// The placeholder mesh's size in its own space (set by whoever builds the model).
         public Vector3 meshSize = Vector3.one;
         Material[] shared = new Material[0], instances;

@@ -194,9 +194,8 @@ public partial class guiMenu : MonoBehaviour {
 										}
 									}
 								}
-								split[0] = subtext.Trim();
 								subtext = string.Empty;
-								for(int j = 1; j < split.Length; j++) {
+								for(int j = 0; j < split.Length; j++) {
 									subtext = subtext + split[j];
 									if(j != split.Length-1)
 										subtext = subtext + "\n";

@@ -461,7 +461,7 @@ public partial class guiMenu : MonoBehaviour
 
         if (tObject1 != null)
             regulatedName = tObject1.name;
-        else regulatedName = first.name.Substring(0, first.name.IndexOf("#"));
+        else regulatedName = (first != null) ? first.name.Substring(0, first.name.IndexOf("#")) : string.Empty;
 
         string tString, eng, definition;
 
@@ -636,10 +636,9 @@ public partial class guiMenu : MonoBehaviour
 
                                         }
                                     }
-                                    tempLine[0] = restOfText.Trim();
                                     restOfText = string.Empty;
 
-                                    for (int t = 1; t < tempLine.Length; t++)
+                                    for (int t = 0; t < tempLine.Length; t++)
                                     {
                                         restOfText = restOfText + tempLine[t];
                                         if (t != tempLine.Length - 1)
