@@ -43,7 +43,7 @@ public static class Host
                 int b = Button(a, 5);
                 float x1 = F(a[1]), y1 = F(a[2]), x2 = F(a[3]), y2 = F(a[4]);
                 Input.MoveMouse(x1, y1); Input.PressMouse(b); Frames(1);
-                for (int s = 1; s <= 10; s++) { Input.MoveMouse(x1 + (x2 - x1) * s / 10, y1 + (y2 - y1) * s / 10); Frames(1); }
+                for (int s = 1; s <= 20; s++) { Input.MoveMouse(x1 + (x2 - x1) * s / 20, y1 + (y2 - y1) * s / 20); Frames(1); }
                 Input.ReleaseMouse(b); Frames(5);
                 break;
             case "scroll": Input.Scroll(F(a[1])); Frames(2); break;

@@ -12,6 +12,7 @@ public class FPSCounter : MonoBehaviour {
 
 	public virtual void Start() {
 		timeleft = updateInterval;
+		fps = 1 / Time.deltaTime;	// the rate of the last frame until a whole interval is counted
 	}
 
 	public virtual void Update() {
