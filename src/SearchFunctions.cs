@@ -208,6 +208,7 @@ public class SearchFunctions: MonoBehaviour
 			ro = new ResultObject((textData[a] as TextDataUnit).key,(textData[a] as TextDataUnit).val,1,(textData[a] as TextDataUnit).origStr,rs);
 			tmpResults.Add(ro);
 		}
+		tmpResults.Sort(new resultObjectComparer());
 		sortedIndexResults=tmpResults;
 	}
 	
@@ -248,7 +249,7 @@ public class SearchFunctions: MonoBehaviour
 				//highly scored when beginning of key.
 				originScore+=1000/(textData[(int)(ti)] as TextDataUnit).key.Length;
 			}
-			else if((textData[(int)(ti)] as TextDataUnit).key.IndexOf(tokensFromSearchTerm[(int)a] as String)==(textData[(int)(ti)] as TextDataUnit).key.Length-1)
+			else if((textData[(int)(ti)] as TextDataUnit).key.IndexOf(tokensFromSearchTerm[(int)a] as String)==(textData[(int)(ti)] as TextDataUnit).key.Length-(tokensFromSearchTerm[(int)a] as String).Length)
 			{
 				//also good if end of the key.
 				originScore+=100/(textData[(int)(ti)] as TextDataUnit).key.Length;

@@ -769,15 +769,15 @@ public partial class guiMenu : MonoBehaviour
                         addedViewTime = viewSaverReference.addedTime;
                     }
 
-                    if (addedGenderDisplay != string.Empty)
+                    if (addedDisplay != string.Empty)
                     {
-                        if (Time.time - addedGenderTime < 3)
+                        if (Time.time - addedTime < 3)
                         {
-                            displayAddedInfo(addedGenderDisplay, string.Empty);
+                            displayAddedInfo(addedDisplay, string.Empty);
                         }
                         else
                         {
-                            addedGenderDisplay = string.Empty;
+                            addedDisplay = string.Empty;
                         }
                     }
 

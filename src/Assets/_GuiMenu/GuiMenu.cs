@@ -460,9 +460,9 @@ showSearch = false;
 }
 else if (Input.touchCount > 0 || Input.GetMouseButton(0))
 {
-searchFlag = true;
 showSearchAZIndex = false;
 toggleButtons(string.Empty);
+searchFlag = true;
 openedKeyboard = false;
 showSearch = true;
 }

@@ -345,6 +345,7 @@ public partial class guiMenu
 						if(objMe == null)
 						{
 							active = false;	
+							continue;
 						}
 						//check to see if it's a group
 						else if(objMe.transform.renderer == null)
