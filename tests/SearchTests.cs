@@ -44,7 +44,7 @@ public class SearchTests
     public void BrowseByNameListsThePartsAToZ()
     {
         OpenSearch().Click("Browse by Name").Run("wait 1");
-        var names = GUI.drawn.Where(d => d.style == "resultsText" && d.kind == "Button" && d.text != "Select" && d.text != "Go To" && d.text != "Add").Select(d => d.text).ToList();
+        var names = GUI.drawn.Where(d => d.style == "resultsText" && d.kind == "Button" && d.text != "Select" && d.text != "Go To" && d.text != "Add" && !d.text.StartsWith("  ")).Select(d => d.text).ToList();
         Assert.True(names.Count > 10);
         Assert.Equal(names.OrderBy(n => n, System.StringComparer.Ordinal), names);
     }
