@@ -1,0 +1,34 @@
+using UnityEngine;
+using Xunit;
+
+public class AnimationTests
+{
+    [Fact]
+    public void AJointTypePlaysItsAnimationPauseStopsItAndMenuUnloadsIt()
+    {
+        var app = new App().Click("Joints", "Label").Run("wait 1").Click("Hinge Joints").Run("wait 1");
+        var man = App.RefMan.animationMan();
+        Assert.True(man.animationModeIsOn());
+        Assert.Equal("PLAY", man.getPlayState());
+        var anim = GameObject.Find("Animation").animation;
+        app.Click("PauseBtn");
+        float t = anim.time;
+        app.Run("wait 1");
+        Assert.Equal("PAUSE", man.getPlayState());
+        Assert.Equal(t, anim.time);
+        app.Click("PlayBtn").Run("wait 0.5");
+        Assert.True(anim.time > t);
+        app.Click("MenuBtn").Run("wait 1");
+        Assert.False(man.animationModeIsOn());
+        Assert.True(App.Drawn("Hinge Joints"));
+    }
+
+    [Fact]
+    public void LoopModeRepeatsTheAnimation()
+    {
+        var app = new App().Click("Joints", "Label").Run("wait 1").Click("Hinge Joints").Run("wait 1").Click("PlayOnceBtn");
+        Assert.True(App.RefMan.animationMan().isLoopModeOn());
+        app.Run("wait 5");
+        Assert.Equal("PLAY", App.RefMan.animationMan().getPlayState());
+    }
+}
