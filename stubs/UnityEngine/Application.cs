@@ -130,6 +130,6 @@ namespace UnityEngine
         public string error => task.IsFaulted ? task.Exception.InnerException.Message : null;
         public byte[] bytes => task.IsCompletedSuccessfully ? task.Result : new byte[0];
         public string text => System.Text.Encoding.UTF8.GetString(bytes);
-        public Texture2D texture => Texture2D.FromFile(bytes);
+        public Texture2D texture { get { var t = Texture2D.FromFile(bytes); t.name = Path.GetFileNameWithoutExtension(url); return t; } }
     }
 }

@@ -92,7 +92,7 @@ public class ViewSaver : MonoBehaviour
             if (viewList[i].name == RuntimeServices.op_Addition("Saved View ", (object)(viewNumber + 1)))
             {
                 viewNumber++;
-                i = 0;
+                i = -1;
             }
         }
         return RuntimeServices.op_Addition("Saved View ", (object)(viewNumber + 1));
@@ -189,6 +189,7 @@ public class ViewSaver : MonoBehaviour
                 }
             }
         }
+        PlayerPrefs.SetInt("_vb_showSpinner", 0);
         yield return typeof(WaitForFixedUpdate);
     }
 
@@ -196,7 +197,7 @@ public class ViewSaver : MonoBehaviour
     public virtual void unloadViewsListThumbs()
     {
         int viewsNumber = UnityBuiltins.parseInt(PlayerPrefs.GetString(viewsNumberKey, "0"));
-        for (int i = 0; i < viewsNumber; i++)
+        for (int i = 0; i < viewList.Count; i++)
         {
             if (viewList[i].thumb != null)
                 viewList[i].thumb = null;
@@ -444,8 +445,9 @@ public class ViewSaver : MonoBehaviour
         byte[] bytes = viewList[viewIndex].thumb.EncodeToPNG();
         string thumbString = string.Empty;
         int i;
-        for (i = 0; i < newName.Length; i++) thumbString = RuntimeServices.op_Addition(thumbString, (object)UnityBuiltins.parseInt(newName[i]));
+        for (i = 0; i < viewList[viewIndex].name.Length; i++) thumbString = RuntimeServices.op_Addition(thumbString, (object)UnityBuiltins.parseInt(viewList[viewIndex].name[i]));
         newName = thumbString;
+        viewList[viewIndex].thumbName = thumbString;
         string fileName = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), newName), ".png");
         FileStream writer = new FileStream(fileName, FileMode.Create);
         BinaryWriter binary = new BinaryWriter(writer);

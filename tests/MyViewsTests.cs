@@ -1,0 +1,37 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class MyViewsTests
+{
+    static App SaveThighViewWithoutLeftFemur(App app)
+    {
+        app.Click("Skeleton", "Label").Click("Pelvis/Lower Limb").Click("thigh").Run("wait 2");
+        app.Run("click " + App.Over("Femur, L#~000931")).Click("Hide");
+        return app.Click("saveViewBtn").Click("resultsText", "TextField").Run("type My thigh").Click("OK").Run("wait 1");
+    }
+
+    [Fact]
+    public void ASavedViewAppearsInMyViewsAndOpeningItRestoresTheModel()
+    {
+        var app = SaveThighViewWithoutLeftFemur(new App());
+        Assert.Single(Directory.GetFiles(app.data, "*.png"));
+        app.Click("homeBtn").Run("wait 1").Click("Skeleton", "Label").Click("Skull").Click("skull_anterior").Run("wait 2");
+        Assert.True(App.Visible("Maxilla, R#~001078"));
+        app.Click("myViews").Run("wait 1").Click("My thigh").Run("wait 2");
+        Assert.False(App.Visible("Femur, L#~000931"));
+        Assert.True(App.Visible("Femur, R#~000930"));
+        Assert.False(App.Visible("Maxilla, R#~001078"));
+        Assert.Equal(25, GameObject.Find("Main Camera").GetComponent<ObjectInspectionCamera>().distance, 1);
+    }
+
+    [Fact]
+    public void NewViewNamesSkipEveryNameInUse()
+    {
+        var app = new App();
+        var saver = App.Body<ViewSaver>();
+        saver.viewList.Add(new CustomView("Saved View 2", "", "1", "female", false, "", "a"));
+        saver.viewList.Add(new CustomView("Saved View 1", "", "2", "female", false, "", "b"));
+        Assert.Equal("Saved View 3", saver.getNextViewName());
+    }
+}
