@@ -12,6 +12,8 @@ public static class Host
     {
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Player.dataPath = Path.GetFullPath(dataDir ?? "skeleton-data");
+        if (dataDir != null) Environment.SetEnvironmentVariable("HOME", Player.dataPath);   // the player's home: Desktop, Pictures
+        Directory.CreateDirectory(Path.Combine(Environment.GetEnvironmentVariable("HOME") ?? Player.dataPath, "Desktop"));   // as the OS account has it
         Directory.CreateDirectory(Player.dataPath);
         Player.Reset();
         Screen.SetResolution(width, height, false);
