@@ -4,6 +4,9 @@ using UnityEngine;
 
 public static class Scenes
 {
+    /// The update list the update server stand-in hands out (a file under stubs/server/updates/).
+    public static string updatesFile = "app_latest.xml";
+
     /// Registers level 0 (Dispatcher), level 1 (the app) and level 2 "full_body" (the model).
     public static void Register()
     {
@@ -48,7 +51,11 @@ public static class Scenes
         guiCamera.transform.position = new Vector3(0, 1000, 0);   // the GUI layer, away from the model
         Obj("Joystick", guiCamera, typeof(Renderer));
 
-        // What the Inspector set: ReferenceManager's references.
+        // What the Inspector set: the servers' URLs (pointed at the stand-in file server) and ReferenceManager's references.
+        string server = FileServer.Start(System.IO.Path.Combine(AppContext.BaseDirectory, "server"));
+        body.GetComponent<VersionChecker>().xmlURL = server + "updates/" + updatesFile;
+        body.GetComponent<ExternalAssetFunctions>().storeURL = server + "store/listing.xml";
+
         var r = refMan.GetComponent<ReferenceManager>();
         r.mainScriptReference = body.GetComponent<Main_VB>();
         r.xmlFunctionsReference = body.GetComponent<XMLFunctions>();

@@ -43,7 +43,6 @@ public class ExternalAssetFunctions : MonoBehaviour {
 				WWW iconWWW = new WWW(new Uri(new Uri(storeURL), product.GetAttribute("icon")).ToString());
 				yield return iconWWW;
 				icon = iconWWW.texture;
-				icon.name = product.GetAttribute("icon");
 			}
 			storeContentArray[col, row] = new GUIContent(product.InnerText.Trim(), icon);
 			storeCenterArray[col, row] = product.GetAttribute("centered") == "true";
