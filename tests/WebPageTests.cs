@@ -1,0 +1,37 @@
+using UnityEngine;
+using Xunit;
+
+public class WebPageTests
+{
+    static App OpenThigh() => new App().Click("Skeleton", "Label").Click("Pelvis/Lower Limb").Click("thigh").Run("wait 2");
+    static int Id(string part) => GameObject.Find(part).transform.GetInstanceID();
+
+    [Fact]
+    public void ALabelCreatedByIdIsDrawnAndSelectedPartsAreAnswered()
+    {
+        var app = OpenThigh();
+        app.Run("send Body createLabelByID " + Id("Femur, R#~000930"), "send Body showLabels placeholder");
+        Assert.Contains(GUI.drawn, d => d.style == "labelText" && d.text == "Femur, R#~000930");
+        app.Run("send Body hideLabels placeholder");
+        Assert.DoesNotContain(GUI.drawn, d => d.style == "labelText");
+        app.Run("click " + App.Over("Tibia, R#~000502"), "send Body requestSelectedObjects placeholder");
+        Assert.Contains("ExternalCall unitySetSelectedObjects " + Id("Tibia, R#~000502"), app.output);
+    }
+
+    [Fact]
+    public void CameraFocusToAGroupCentresOnItsParts()
+    {
+        var app = OpenThigh();
+        app.Run("send Body cameraFocusTo " + Id("Lower limb#dummy~000500") + ",0", "wait 1");
+        var pivot = GameObject.Find("Main Camera").GetComponent<ObjectInspectionCamera>().pivotPosition;
+        Assert.InRange(pivot.x, -1, 2);   // between the left and right legs, not on one part
+    }
+
+    [Fact]
+    public void GetObjectIdAnswersKnownNamesAndAlertsUnknownOnes()
+    {
+        var app = OpenThigh().Run("send Body getObjectID Sacrum#~000404", "send Body getObjectID Nowhere");
+        Assert.Contains("ExternalCall unityReturnObjectID " + Id("Sacrum#~000404") + "|Sacrum#~000404", app.output);
+        Assert.Contains("ExternalCall unityAlert The object with name Nowhere does not exist.", app.output);
+    }
+}
