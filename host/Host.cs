@@ -62,12 +62,58 @@ public static class Host
                 else target.SendMessage(a[2], a.Length > 3 ? string.Join(" ", a.Skip(3)) : "");
                 Frames(2);
                 break;
+            case "tap2":
+                Fingers(F(a[1]), F(a[2]), 40, 40, 1);
+                break;
+            case "pinch":
+                Fingers(F(a[1]), F(a[2]), F(a[3]), F(a[4]), 10);
+                break;
+            case "touchdrag":
+            case "swipe":
+                Finger(F(a[1]), F(a[2]), F(a[3]), F(a[4]), a[0] == "swipe" ? 5 : 40);
+                break;
+            case "rotate": Screen.orientation = Enum.Parse<ScreenOrientation>(a[1]); Frames(2); break;
             case "fullscreen": Screen.fullScreen = !Screen.fullScreen; Frames(2); break;
             case "screen": Describe(); break;
             case "quit": return false;
             default: Player.Out("unknown command: " + a[0]); break;
         }
         return true;
+    }
+
+    // Touches in GUI coordinates; the mouse follows the first finger, as on a touch screen.
+    static Touch T(int id, float x, float y, TouchPhase phase, Vector2 delta = default) =>
+        new Touch { fingerId = id, position = new Vector2(x, Screen.height - y), deltaPosition = delta, phase = phase, tapCount = 1 };
+
+    static void Fingers(float x, float y, float from, float to, int steps)
+    {
+        Input.mousePosition = new Vector3(x - from / 2, Screen.height - y, 0);
+        Input.touches = new[] { T(0, x - from / 2, y, TouchPhase.Began), T(1, x + from / 2, y, TouchPhase.Began) };
+        Frames(1);
+        for (int s = 1; s < steps; s++)
+        {
+            float d = from + (to - from) * s / steps, step = (to - from) / steps / 2;
+            Input.touches = new[] { T(0, x - d / 2, y, TouchPhase.Moved, new Vector2(-step, 0)), T(1, x + d / 2, y, TouchPhase.Moved, new Vector2(step, 0)) };
+            Frames(1);
+        }
+        Input.touches = new[] { T(0, x - to / 2, y, TouchPhase.Ended), T(1, x + to / 2, y, TouchPhase.Ended) };
+        Frames(10);
+    }
+
+    static void Finger(float x1, float y1, float x2, float y2, int steps)
+    {
+        Input.mousePosition = new Vector3(x1, Screen.height - y1, 0);
+        Input.touches = new[] { T(0, x1, y1, TouchPhase.Began) };
+        Frames(1);
+        for (int s = 1; s <= steps; s++)
+        {
+            float x = x1 + (x2 - x1) * s / steps, y = y1 + (y2 - y1) * s / steps;
+            Input.mousePosition = new Vector3(x, Screen.height - y, 0);
+            Input.touches = new[] { T(0, x, y, TouchPhase.Moved, new Vector2((x2 - x1) / steps, -(y2 - y1) / steps)) };
+            Frames(1);
+        }
+        Input.touches = new[] { T(0, x2, y2, TouchPhase.Ended) };
+        Frames(10);
     }
 
     static char KeyChar(string key) => key.Length == 1 ? key[0] : key == "space" ? ' ' : key == "return" ? '\n' : '\0';

@@ -93,7 +93,18 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1024;
         public static int height { get; private set; } = 768;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
+        static ScreenOrientation turned = ScreenOrientation.LandscapeLeft;
+        /// Turning the device swaps the screen's width and height between portrait and landscape.
+        public static ScreenOrientation orientation
+        {
+            get => turned;
+            set
+            {
+                bool portrait = value == ScreenOrientation.Portrait || value == ScreenOrientation.PortraitUpsideDown;
+                if (portrait == width > height) (width, height) = (height, width);
+                turned = value;
+            }
+        }
         public static bool showCursor { get; set; } = true;
         static bool full;
         static Resolution windowed;

@@ -32,7 +32,7 @@ namespace UnityEngine
             objects.Clear(); coroutines.Clear(); levels.Clear(); levelNames.Clear();
             loadedLevel = pendingLevel = -1; pendingAsync = null; frameCount = 0;
             Time.time = 0; Input.Clear(); Input.keysHeld.Clear(); Input.touches = new Touch[0];
-            Input.buttons = new bool[3]; Input.mousePosition = Vector3.zero;
+            Input.buttons = new bool[3]; Input.mousePosition = Vector3.zero; Screen.orientation = ScreenOrientation.LandscapeLeft;
             GUI.keyboardFocus = null; GUIUtility.keyboardControl = 0; GUI.drawn.Clear();
             PlayerPrefs.Load(); Media.playing.Clear(); Resources.cache.Clear();
             UnityEngine.Random.rng = new System.Random(1);
