@@ -161,6 +161,7 @@ public static class Host
         for (int i = 0; i < args.Length; i++)
         {
             if (args[i] == "--data") data = args[++i];
+            else if (args[i] == "--tool") Scenes.tools.Add(args[++i]);
             else if (args[i] == "--updates") Scenes.updatesFile = args[++i];
             else if (args[i] == "--size") { var s = args[++i].Split('x'); w = int.Parse(s[0]); h = int.Parse(s[1]); }
             else script = args[i];

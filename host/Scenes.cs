@@ -6,6 +6,8 @@ public static class Scenes
 {
     /// The update list the update server stand-in hands out (a file under stubs/server/updates/).
     public static string updatesFile = "app_latest.xml";
+    /// Authoring tools added to Body, as an authoring scene did (AutomatedScreenshotFunctions, QuizViewBuilder, ActionViewBuilder).
+    public static readonly System.Collections.Generic.List<string> tools = new System.Collections.Generic.List<string>();
 
     /// Registers level 0 (Dispatcher), level 1 (the app) and level 2 "full_body" (the model).
     public static void Register()
@@ -38,6 +40,7 @@ public static class Scenes
             typeof(SearchFunctions), typeof(ViewSaver), typeof(VersionChecker), typeof(ExternalAssetFunctions), typeof(MovieImageAssetFunctions),
             typeof(mobileControlFunctions), typeof(orientationFunctions), typeof(QuickviewMaker));
         Obj("Anatomy", body);
+        foreach (var tool in tools) body.AddComponent(typeof(Main_VB).Assembly.GetType(tool, true));
         var refMan = Obj("RefMan", body, typeof(ReferenceManager), typeof(TextureSwapManager), typeof(TelestraterManager), typeof(QuizManager),
             typeof(ActionAnimationManager), typeof(PronunciationManager), typeof(MenuSwipeController), typeof(FingerGestures));
 

@@ -133,8 +133,8 @@ public class QuizViewBuilder : MonoBehaviour {
 				}
 			}
 			if (qvSystem.Replace(" ", string.Empty) == string.Empty) qvSystem = refMan.guiMenu().lastQuickviewsSelection;
-			qvFull = refMan.guiMenu().quickviewsFullName;
-			qvShort = refMan.guiMenu().quickviewsShortName;
+			if (qvFull.Replace(" ", string.Empty) == string.Empty) qvFull = refMan.guiMenu().quickviewsFullName;
+			if (qvShort.Replace(" ", string.Empty) == string.Empty) qvShort = refMan.guiMenu().quickviewsShortName;
 			qvOutput = "<qv system=\"quiz\" size=\"801\" short=\"" + qvShort + "\" full=\"" + qvFull + "\" id=\"stuff\">\n";
 			qvOutput += "	<timeline>" + timelineStr + "</timeline>\n";
 			qvOutput += createQuestions();

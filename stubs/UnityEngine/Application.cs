@@ -28,6 +28,7 @@ namespace UnityEngine
         public static void ExternalEval(string script) => Player.Out("ExternalEval " + script);
         public static void CaptureScreenshot(string path)
         {
+            if (!Path.IsPathRooted(path)) path = Path.Combine(Player.dataPath, path);   // the player's own folder
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
             File.WriteAllBytes(path, new Texture2D(Screen.width, Screen.height).EncodeToPNG());
             Player.Out("CaptureScreenshot " + path);

@@ -33,7 +33,7 @@ public class AutomatedScreenshotFunctions : MonoBehaviour {
         UnityScript.Lang.Array views = null;
 
         for (int j = 0; (j < viewsArray.length); j++) {
-            views = ((UnityScript.Lang.Array)(viewsArray[j]));
+            views = new UnityScript.Lang.Array((System.Collections.IEnumerable)viewsArray[j]);
             imageName = ((string)(namesArray[j]));
             for (int i = 0; (i < views.length); i++) {
                 yield return new WaitForEndOfFrame();
