@@ -42,7 +42,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Player.Out("Debug.Log " + message);
-        public static void LogError(object message) => Player.Out("Debug.LogError " + message);
     }
 
     /// Kept in a file in the data folder, written on every change.
@@ -68,10 +67,8 @@ namespace UnityEngine
         public static bool HasKey(string key) => values.ContainsKey(key);
         public static void DeleteKey(string key) { values.Remove(key); Save(); }
         public static int GetInt(string key, int fallback = 0) => values.TryGetValue(key, out var v) && int.TryParse(v, out int i) ? i : fallback;
-        public static float GetFloat(string key, float fallback = 0) => values.TryGetValue(key, out var v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : fallback;
         public static string GetString(string key, string fallback = "") => values.TryGetValue(key, out var v) ? v : fallback;
         public static void SetInt(string key, int value) { values[key] = value.ToString(CultureInfo.InvariantCulture); Save(); }
-        public static void SetFloat(string key, float value) { values[key] = value.ToString(CultureInfo.InvariantCulture); Save(); }
         public static void SetString(string key, string value) { values[key] = value ?? ""; Save(); }
     }
 

@@ -152,8 +152,6 @@ namespace UnityEngine
         internal bool awoken, started;
         public Coroutine StartCoroutine(IEnumerator routine) => Player.StartCoroutine(this, routine);
         public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
-        public void StopAllCoroutines() => Player.coroutines.RemoveAll(c => c.owner == this);
-        public void print(object o) => Debug.Log(o);
     }
 
     public class Transform : Component, IEnumerable
@@ -201,12 +199,6 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 forward => rotation * new Vector3(0, 0, 1);
         public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
-        public void LookAt(Vector3 target)
-        {
-            Vector3 d = (target - position).normalized;
-            float yaw = Mathf.Atan2(d.x, d.z) * 180 / Mathf.PI, pitch = -(float)Math.Asin(Mathf.Clamp(d.y, -1, 1)) * 180 / Mathf.PI;
-            rotation = Quaternion.Euler(pitch, yaw, 0);
-        }
     }
 
     public class Rigidbody : Component { public bool freezeRotation; }

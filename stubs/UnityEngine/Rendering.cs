@@ -76,11 +76,7 @@ namespace UnityEngine
         }
         public Color GetPixel(int x, int y) => x >= 0 && y >= 0 && x < width && y < height ? pixels[y * width + x] : Color.clear;
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
-        public Color[] GetPixels() => (Color[])pixels.Clone();
-        public void SetPixels(Color[] c) => pixels = (Color[])c.Clone();
         public void Apply() { }
-        public bool Resize(int w, int h) { width = w; height = h; pixels = new Color[w * h]; return true; }
-        public bool LoadImage(byte[] data) { var t = FromFile(data); Resize(t.width, t.height); return true; }
         public int paintedPixels => pixels.Count(p => p.a > 0);
         // The screen holds no image here: what is read is blank (opaque black).
         public void ReadPixels(Rect source, int destX, int destY)
@@ -203,7 +199,6 @@ namespace UnityEngine
         public int cullingMask = -1;
         public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, orthographicSize = 5, depth;
         public bool orthographic;
-        public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera").Select(g => g.camera).FirstOrDefault(c => c != null);
         Rect Pixels => new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height);
         float Aspect => Pixels.width / Pixels.height;
         // Half extents of the view at distance 1 (perspective) or the ortho half size.
