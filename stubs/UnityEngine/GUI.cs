@@ -86,7 +86,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, GUIStyle> styles = new Dictionary<string, GUIStyle>(StringComparer.OrdinalIgnoreCase);
         public GUIStyle GetStyle(string name) => styles.TryGetValue(name, out var s) ? s : styles[name] = new GUIStyle { name = name };
-        public GUIStyle FindStyle(string name) => GetStyle(name);
     }
 
     public static class GUIUtility

@@ -21,7 +21,6 @@ namespace UnityEngine
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         /// GUI events of this frame (mouse down/up/drag, keys, characters, wheel), in order.
         internal static readonly List<Event> events = new List<Event>();
-        static Vector3 lastMouse;
         public static Vector3 mousePosition { get; set; }
         public static Touch[] touches { get; set; } = new Touch[0];
         public static int touchCount => touches.Length;
