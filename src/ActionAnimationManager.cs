@@ -70,6 +70,7 @@ public class ActionAnimationManager : MonoBehaviour {
 		}
 		animationObject = (GameObject)Instantiate(prefab);
 		animationObject.name = "Animation";
+		animationObject.transform.parent = GameObject.Find("Anatomy").transform;	// the breadcrumb walks up to "Anatomy", as the model's
 		currentAnimation = animationObject.animation;
 		currentAnimation.wrapMode = loopMode ? WrapMode.Loop : WrapMode.Once;
 		int colorCount = 0;
@@ -78,6 +79,7 @@ public class ActionAnimationManager : MonoBehaviour {
 			Vector3 key = new Vector3((15 * colorCount) % 255, 15 * Mathf.Floor(colorCount / 17) % 255, 15 * Mathf.Floor(colorCount / 289) % 255);
 			foreach (Material mat in part.materials) {
 				mat.SetColor("_SecretColor", new Color(key.x / 255, key.y / 255, key.z / 255));
+				mat.SetColor("_OrigColor", mat.color);
 				shadersHash[mat.name] = mat.shader;
 			}
 			colorsHash[key] = part.gameObject;

@@ -24,6 +24,17 @@ public class AnimationTests
     }
 
     [Fact]
+    public void PickingAnAnimatedPartDrawsItsBreadcrumbAndDefinitionAndRefreshKeepsItVisible()
+    {
+        var app = new App().Click("Joints", "Label").Run("wait 1").Click("Hinge Joints").Run("wait 1").Click("PauseBtn");
+        app.Run("click " + App.Over("hinge bone A#~200005")).Click("DefinitionBtn");
+        Assert.True(App.Drawn("hinge bone A") && App.Drawn("One bone swings on the other in one plane."));
+        app.Click("Hinge joint").Run("wait 1");
+        Assert.Equal(1, GameObject.Find("hinge bone B#~200105").renderer.material.color.a);
+        Assert.DoesNotContain(app.output, l => l.StartsWith("Exception"));
+    }
+
+    [Fact]
     public void LoopModeRepeatsTheAnimation()
     {
         var app = new App().Click("Joints", "Label").Run("wait 1").Click("Hinge Joints").Run("wait 1").Click("PlayOnceBtn");

@@ -34,4 +34,16 @@ public class ScreensTests
         app.Click("doneBtn").Run("wait 1");
         Assert.True(App.Drawn("Illustrations"));
     }
+
+    [Fact]
+    public void GalleryActionsOpenTheExplodingSkeletonAndTheCrossSectionViews()
+    {
+        var app = new App().Click("Gallery", "Label").Run("wait 1").Click("Exploding skeleton").Run("wait 1");
+        Assert.Equal("exploding", App.RefMan.animationMan().getCurrentActionAnimationObject().uID);
+        app.Click("MenuBtn").Run("wait 1").Click("Sagittal head").Run("wait 2");
+        Assert.True(App.Drawn("Sagittal section of the head"));
+        Assert.True(App.Visible("Parietal, L#~001097") && GameObject.Find("Parietal, L#~001097").renderer.material.color.a < 1);
+        app.Click("MenuBtn").Run("wait 1");
+        Assert.True(App.Drawn("Illustrations"));
+    }
 }
