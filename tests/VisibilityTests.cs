@@ -39,4 +39,25 @@ public class VisibilityTests
         app.Click("     Medial condyle:");
         Assert.Contains(GameObject.Find("Femur, R, medial condyle#~000930_003"), App.Body<SelectionFunctions>().selectedObjects);
     }
+
+    [Fact]
+    public void ExploreBoneOnABoneOfSeveralPartsShowsItsChoppedCopy()
+    {
+        var app = new App().Click("Skeleton", "Label").Click("skull_anterior").Run("wait 2");
+        app.Run("click " + App.Over("Mandible, body#~001088_001")).Click("Explore Bone").Run("wait 1");
+        Assert.True(App.Drawn("Landmarks of the Mandible"));
+        Assert.True(App.Visible("Mandible, coronoid process, R#~001088_012"));
+        Assert.False(App.Visible("Mandible, body#~001088_001"));
+        Assert.DoesNotContain(app.output, l => l.StartsWith("Exception"));
+    }
+
+    [Fact]
+    public void HideOthersOnOneBoneEntersOneBoneMode()
+    {
+        var app = OpenThighWithFemurSelected();
+        app.Click("actionsBtn").Click("Hide Others").Run("wait 1");
+        Assert.True(App.Body<VisibilityFunctions>().isOnlyOneObjectVisible);
+        Assert.True(App.Visible("Femur, R, head#~000930_001"));
+        Assert.True(App.Drawn("landmarkBtn"));
+    }
 }

@@ -224,6 +224,7 @@ public class GUIFunctions : MonoBehaviour
 				visibilityFunctionsReference.showObjectByID( String.Empty + loadedObj.transform.GetInstanceID());
 			}
 		}
+		referenceManager.visibilityFunctions().countVisibleObjects(false);
 	}
 	
 	/// <summary>
