@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -33,5 +34,21 @@ public class MyViewsTests
         saver.viewList.Add(new CustomView("Saved View 2", "", "1", "female", false, "", "a"));
         saver.viewList.Add(new CustomView("Saved View 1", "", "2", "female", false, "", "b"));
         Assert.Equal("Saved View 3", saver.getNextViewName());
+    }
+
+    static string Texture(string name) { var c = GUI.drawn.First(d => d.texture == name); return $"click {c.rect.x + c.rect.width / 2} {c.rect.y + c.rect.height / 2}"; }
+
+    [Fact]
+    public void AnEditSessionRenamesOneViewAndDeletesAnotherAndTheNamesSurviveARestart()
+    {
+        var app = new App().Click("Skeleton", "Label").Click("skull_anterior").Run("wait 2");
+        foreach (var name in new[] { "Front skull", "Apple side", "" })
+            app.Click("saveViewBtn").Click("resultsText", "TextField").Run("type " + name).Click("OK").Run("wait 3");
+        app.Click("myViews").Run("wait 1", Texture("Edit-My-Views")).Click("Saved View 3", "TextField").Run("key backspace", "type Z");
+        app.Run(Texture("Minus"), Texture("Done"), "wait 1");
+        Assert.Equal(new[] { "Apple side", "Saved View Z" }, App.Body<ViewSaver>().viewList.Select(v => v.name));
+        Assert.DoesNotContain(app.output, l => l.StartsWith("Exception"));
+        new App(app.data);
+        Assert.Equal(new[] { "Apple side", "Saved View Z" }, App.Body<ViewSaver>().viewList.Select(v => v.name));
     }
 }

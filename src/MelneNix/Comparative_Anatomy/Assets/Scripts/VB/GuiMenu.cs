@@ -372,8 +372,8 @@ public partial class guiMenu : MonoBehaviour
 		else if(GUI.Button(new Rect(90, 1, 98, 40), Resources.Load (regionTag + "dark/Done") as Texture2D, "noBG")) this.editScreensMode = false;
 		
 		//Check for sorting (alpha or time) and show corredt button (toggle)
-		if(this.viewSaverReference.sortBy == "alpha") { if(GUI.Button(new Rect(200, 1, 98, 40), Resources.Load (regionTag + "dark/Sort-By-Date") as Texture2D, "noBG")) this.viewSaverReference.timeSort(); }
-		else if(GUI.Button(new Rect(200, 1, 98, 40), Resources.Load (regionTag + "dark/Sort-By-Name") as Texture2D, "noBG")) this.viewSaverReference.alphaSort();
+		if(this.viewSaverReference.sortBy == "alpha") { if(GUI.Button(new Rect(200, 1, 98, 40), Resources.Load (regionTag + "dark/Sort-By-Date") as Texture2D, "noBG") && !needRename) this.viewSaverReference.timeSort(); }
+		else if(GUI.Button(new Rect(200, 1, 98, 40), Resources.Load (regionTag + "dark/Sort-By-Name") as Texture2D, "noBG") && !needRename) this.viewSaverReference.alphaSort();
 		
 		List<CustomView> customViewsCopy; //a copy of the actual view list in ViewSaver
 		customViewsCopy = viewSaverReference.viewList;
@@ -534,7 +534,7 @@ public partial class guiMenu : MonoBehaviour
 					
 					if(this.viewNameString != (customViewsCopy[counter] as CustomView).name)
 					{						
-						this.previousNameString = (customViewsCopy[counter] as CustomView).name;
+						if(this.renameScreensTarget != counter) this.previousNameString = (customViewsCopy[counter] as CustomView).name;
 
 						(customViewsCopy[counter] as CustomView).name = this.viewNameString;
 						this.needRename = true;
@@ -552,6 +552,14 @@ public partial class guiMenu : MonoBehaviour
 					{
 						//remove the view (from the list and the visual i.e list of buttons)
 						viewSaverReference.removeView(counter);
+						// renames are queued by position: drop the removed view's, shift those after it
+						for(int r = this.renameArray.length - 1; r >= 0; r--)
+						{
+							renameObject queued = this.renameArray[r] as renameObject;
+							if(queued.screenTarget == counter) this.renameArray.RemoveAt(r);
+							else if(queued.screenTarget > counter) queued.screenTarget--;
+						}
+						if(this.renameScreensTarget >= counter) this.renameScreensTarget = (this.renameScreensTarget == counter) ? -1 : this.renameScreensTarget - 1;
 						counter--; // need to decrement c because we're removing the view, and then when we go to the next iteration, we want to ++ back to the same index, but because the view was removed, we'll get the next item in the list, not the current one (which is NOT what we want!)
 						customThumbsLoaded = false;
 					}
