@@ -249,7 +249,7 @@ public class SearchFunctions: MonoBehaviour
 				//highly scored when beginning of key.
 				originScore+=1000/(textData[(int)(ti)] as TextDataUnit).key.Length;
 			}
-			else if((textData[(int)(ti)] as TextDataUnit).key.IndexOf(tokensFromSearchTerm[(int)a] as String)==(textData[(int)(ti)] as TextDataUnit).key.Length-(tokensFromSearchTerm[(int)a] as String).Length)
+			else if((textData[(int)(ti)] as TextDataUnit).key.EndsWith(tokensFromSearchTerm[(int)a] as String))
 			{
 				//also good if end of the key.
 				originScore+=100/(textData[(int)(ti)] as TextDataUnit).key.Length;

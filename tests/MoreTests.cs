@@ -24,4 +24,15 @@ public class MoreTests
         app.Run("click " + App.At("Anatomica Nerves", "Box"));
         Assert.Contains("OpenURL http://store.anatomyapp.example/nerves", app.output);
     }
+
+    [Fact]
+    public void AStoreListingThatCannotBeFetchedLeavesTheHomeTilesUsable()
+    {
+        var app = new App();
+        var store = App.Body<ExternalAssetFunctions>();
+        store.storeURL = store.storeURL.Replace("listing.xml", "missing.xml");
+        app.Click("More", "Label").Run("wait 1").Click("Skeleton", "Label").Run("wait 1");
+        Assert.False(App.Body<guiMenu>().storeFlag);
+        Assert.True(App.Drawn("skull_anterior"));
+    }
 }

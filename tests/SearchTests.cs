@@ -26,6 +26,7 @@ public class SearchTests
     public void AddShowsAHiddenPartAndSaysSo()
     {
         var app = OpenSearch().Click("SearchText", "TextArea").Run("type sternum", "key return", "wait 1");
+        Assert.False(App.Drawn("Sacrum"));   // one letter shorter than the word, without it
         app.Run(RowButton("Sternum", "Add"));
         Assert.True(App.Visible("Sternum#~000201"));
         Assert.Contains(GUI.drawn, d => d.text != null && d.text.Contains("Sternum") && d.kind != "Button");

@@ -34,4 +34,24 @@ public class WebPageTests
         Assert.Contains("ExternalCall unityReturnObjectID " + Id("Sacrum#~000404") + "|Sacrum#~000404", app.output);
         Assert.Contains("ExternalCall unityAlert The object with name Nowhere does not exist.", app.output);
     }
+
+    [Fact]
+    public void DblClickByIdZoomsToThePartAsADoubleClickDoes()
+    {
+        var app = OpenThigh();
+        var cam = GameObject.Find("Main Camera").GetComponent<ObjectInspectionCamera>();
+        app.Run("dblclick " + App.Over("Patella, R#~000504"), "wait 3");
+        Vector3 byClick = cam.pivotPosition;
+        app.Click("Thigh, anterior view").Run("wait 2", "send Body dblClickByID " + Id("Patella, R#~000504"), "wait 3");
+        Assert.Equal(byClick, cam.pivotPosition);
+        Assert.Equal(GameObject.Find("Patella, R#~000504").renderer.bounds.center, cam.pivotPosition);
+    }
+
+    [Fact]
+    public void PrepareToDieTearsTheAppDownAndAnswersReady()
+    {
+        var app = OpenThigh().Run("send Body prepareToDie", "wait 1");
+        Assert.Contains("ExternalCall unityReadyToDie placeholder", app.output);
+        Assert.DoesNotContain(app.output, l => l.StartsWith("Exception"));
+    }
 }

@@ -308,6 +308,7 @@ public class LoadingFunctions : MonoBehaviour{
             Destroy(((UtilityFunctions)GameObject.Find("Body").GetComponent("UtilityFunctions")));
             Destroy(((VisibilityFunctions)GameObject.Find("Body").GetComponent("VisibilityFunctions")));
             Destroy(((XMLFunctions)GameObject.Find("Body").GetComponent("XMLFunctions")));
+            Destroy(((guiMenu)GameObject.Find("Body").GetComponent("guiMenu")));
             yield return null;
             Destroy(GameObject.Find("Body"));
             Application.ExternalCall("unityReadyToDie", "placeholder");

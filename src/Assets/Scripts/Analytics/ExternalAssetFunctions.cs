@@ -23,6 +23,7 @@ public class ExternalAssetFunctions : MonoBehaviour {
 		yield return www;
 		if (www.error != null) {
 			Debug.Log("Store listing could not be loaded: " + www.error);
+			((guiMenu)GetComponent("guiMenu")).storeFlag = false;	// as the store's Done does: the menus stay usable
 			yield break;
 		}
 		XmlDocument doc = new XmlDocument();
