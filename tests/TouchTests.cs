@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -14,16 +15,18 @@ public class TouchTests
     }
 
     [Fact]
-    public void AFingerDragScrollsTheBoneListAndASwipeKeepsItMoving()
+    public void AFingerDragScrollsAQuizRowAndASwipeKeepsItMovingToItsEnd()
     {
-        var app = new App().Click("Index", "Label").Run("wait 1");
+        var app = new App().Click("Quiz", "Label").Run("wait 1");
         var menu = App.Body<guiMenu>();
-        app.Run("touchdrag 500 500 500 300");
-        float dragged = menu.boneScrollPosition.y;
-        Assert.NotEqual(0, dragged);
-        app.Run("swipe 500 600 500 300");
-        float afterSwipe = menu.boneScrollPosition.y;
-        app.Run("wait 0.5");
-        Assert.NotEqual(afterSwipe, menu.boneScrollPosition.y);
+        app.Run("touchdrag 500 160 460 160");
+        Assert.NotEqual(0, menu.quiz1Pos.x);
+        app.Run("swipe 500 160 400 160");
+        float afterSwipe = menu.quiz1Pos.x;
+        app.Run("wait 0.1");
+        Assert.NotEqual(afterSwipe, menu.quiz1Pos.x);
+        app.Run("swipe 900 160 100 160", "wait 2");
+        var row = GUI.drawn.First(d => d.kind == "ScrollView");
+        Assert.InRange(GUI.drawn.Last(d => d.text == "Skull quiz 14").rect.xMax, row.rect.x, row.rect.xMax);
     }
 }

@@ -97,7 +97,9 @@ namespace UnityEngine
                 if (m == null) continue;
                 found = true;
                 var args = m.GetParameters().Length == 0 ? null : new[] { value };
-                var r = m.Invoke(c, args);
+                object r;
+                try { r = m.Invoke(c, args); }
+                catch (Exception x) { Player.Report(x); continue; }   // as Unity: logged, and the player goes on
                 if (r is IEnumerator e && c is MonoBehaviour mb) mb.StartCoroutine(e);
             }
             if (!found) Debug.Log("SendMessage " + method + " has no receiver!");

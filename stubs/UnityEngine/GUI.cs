@@ -235,9 +235,12 @@ namespace UnityEngine
             Record("ScrollView", r, null, null, null);
             if (Is(EventType.ScrollWheel) && Hit(r, Mouse))
             {
-                pos.y = Mathf.Clamp(pos.y + Event.current.delta.y * 10, 0, Math.Max(0, view.height - r.height));
+                pos.y += Event.current.delta.y * 10;
                 Event.current.Use();
             }
+            // as Unity: the position stays within the content less the view (0 when the content fits)
+            pos.x = Mathf.Clamp(pos.x, 0, Math.Max(0, view.width - r.width));
+            pos.y = Mathf.Clamp(pos.y, 0, Math.Max(0, view.height - r.height));
             Push(r, new Vector2(r.x - pos.x, r.y - pos.y));
             return pos;
         }
