@@ -15,4 +15,13 @@ public class NavigationTests
         Assert.Equal(new Vector3(3.5f, -7, 0), cam.pivotPosition);
         Assert.False(App.Body<CameraFunctions>().animating);
     }
+
+    [Fact]
+    public void AViewThatSelectsAWholeBoneByIdSelectsTheVisibleBone()
+    {
+        var app = new App().Click("Skeleton", "Label").Click("mandible").Run("wait 2");
+        Assert.Contains(GameObject.Find("Mandible, body#~001088_001"), App.Body<SelectionFunctions>().selectedObjects);
+        Assert.True(App.Drawn("Explore Bone"));
+        Assert.DoesNotContain(app.output, l => l.StartsWith("Exception"));
+    }
 }
