@@ -25,6 +25,7 @@ public class ActionAnimationManager : MonoBehaviour {
 	private ActionAnimationObject currentAction;
 	private GameObject animationObject;
 	private Animation currentAnimation;
+	private AnimationState currentState;		// where its clip stands
 	private bool loopMode = false;
 
 	public virtual void Awake() {
@@ -72,6 +73,7 @@ public class ActionAnimationManager : MonoBehaviour {
 		animationObject.name = "Animation";
 		animationObject.transform.parent = GameObject.Find("Anatomy").transform;	// the breadcrumb walks up to "Anatomy", as the model's
 		currentAnimation = animationObject.animation;
+		currentState = currentAnimation[currentAnimation.clip.name];
 		currentAnimation.wrapMode = loopMode ? WrapMode.Loop : WrapMode.Once;
 		int colorCount = 0;
 		foreach (Renderer part in animationObject.GetComponentsInChildren(typeof(Renderer))) {
@@ -91,6 +93,7 @@ public class ActionAnimationManager : MonoBehaviour {
 		if (animationObject != null) Destroy(animationObject);
 		animationObject = null;
 		currentAnimation = null;
+		currentState = null;
 		currentAction = null;
 		colorsHash = new Hashtable();
 		objectsHash = new Hashtable();
@@ -99,7 +102,7 @@ public class ActionAnimationManager : MonoBehaviour {
 
 	public virtual void playAnimation() {
 		if (currentAnimation == null) return;
-		if (currentAnimation.time >= currentAnimation.length) currentAnimation.time = 0;
+		if (currentState.time >= currentState.length) currentState.time = 0;
 		currentAnimation.Play();
 	}
 
@@ -125,7 +128,7 @@ public class ActionAnimationManager : MonoBehaviour {
 	// The time slider of the animation bar: shows the animation's time and moves it.
 	public virtual void presentTimeSlider(Rect area) {
 		if (currentAnimation == null) return;
-		float time = GUI.HorizontalSlider(area, currentAnimation.time, 0, currentAnimation.length, "horizontalslider", "horizontalsliderthumb");
-		if (time != currentAnimation.time) currentAnimation.time = time;
+		float time = GUI.HorizontalSlider(area, currentState.time, 0, currentState.length, "horizontalslider", "horizontalsliderthumb");
+		if (time != currentState.time) currentState.time = time;
 	}
 }

@@ -16,14 +16,14 @@ public class CannedAnimationFunctions : MonoBehaviour {
 
 	private Animation cannedAnimation() {
 		Animation anim = loadingFunctionsReference.cannedAnimation;
-		myAnimationLength = (anim != null) ? anim.length : 0;
+		myAnimationLength = (anim != null) ? anim.clip.length : 0;
 		return anim;
 	}
 
 	public virtual IEnumerator gotoAndPlay(string inValue) {
 		Animation anim = cannedAnimation();
 		if (anim != null) {
-			anim.time = UnityBuiltins.parseFloat(inValue);
+			anim[anim.clip.name].time = UnityBuiltins.parseFloat(inValue);
 			anim.Play();
 		}
 		yield return null;
@@ -33,7 +33,7 @@ public class CannedAnimationFunctions : MonoBehaviour {
 		Animation anim = cannedAnimation();
 		if (anim != null) {
 			anim.Stop();
-			anim.time = UnityBuiltins.parseFloat(inValue);
+			anim[anim.clip.name].time = UnityBuiltins.parseFloat(inValue);
 		}
 	}
 

@@ -234,6 +234,7 @@ public class SearchFunctions: MonoBehaviour
 	
 	private void searchData(float ti)
 	{
+		if(searchTerm==String.Empty) return;
 		string gd=string.Empty;
 		gd=findSystemName((textData[(int)(ti)] as TextDataUnit).val);
 		//focus on the keys.
@@ -247,16 +248,16 @@ public class SearchFunctions: MonoBehaviour
 			if((textData[(int)(ti)] as TextDataUnit).key.IndexOf(tokensFromSearchTerm[(int)a] as String)==0)
 			{
 				//highly scored when beginning of key.
-				originScore+=1000/(textData[(int)(ti)] as TextDataUnit).key.Length;
+				originScore+=1000f/(textData[(int)(ti)] as TextDataUnit).key.Length;
 			}
 			else if((textData[(int)(ti)] as TextDataUnit).key.EndsWith(tokensFromSearchTerm[(int)a] as String))
 			{
 				//also good if end of the key.
-				originScore+=100/(textData[(int)(ti)] as TextDataUnit).key.Length;
+				originScore+=100f/(textData[(int)(ti)] as TextDataUnit).key.Length;
 			}
 			else if((tokensFromSearchTerm[(int)a] as String).Length>=tokenSize && (textData[(int)(ti)] as TextDataUnit).key.IndexOf(tokensFromSearchTerm[(int)a] as String)!=-1)
 			{
-				originScore+=300/(textData[(int)(ti)] as TextDataUnit).key.Length;
+				originScore+=300f/(textData[(int)(ti)] as TextDataUnit).key.Length;
 			}
 		}
 	   normalizationScore=(originScore/tokensFromSearchTerm.length);

@@ -10,7 +10,8 @@ public class AnimationTests
         var man = App.RefMan.animationMan();
         Assert.True(man.animationModeIsOn());
         Assert.Equal("PLAY", man.getPlayState());
-        var anim = GameObject.Find("Animation").animation;
+        var animation = GameObject.Find("Animation").animation;
+        var anim = animation[animation.clip.name];
         app.Click("PauseBtn");
         float t = anim.time;
         app.Run("wait 1");

@@ -36,6 +36,21 @@ public class MyViewsTests
         Assert.Equal("Saved View 3", saver.getNextViewName());
     }
 
+    [Fact]
+    public void OlderSavesAndANameWithQuestionMarkAndPercentLoadAfterARestart()
+    {
+        var first = new App();
+        App.Body<ViewSaver>().preloadTestData();   // records in the older form: name$timeline
+        PlayerPrefs.Save();
+        var app = new App(first.data).Click("Skeleton", "Label").Click("skull_anterior").Run("wait 2");
+        Assert.Equal(new[] { "Test View 1", "Test View 2", "Test View 3" }, App.Body<ViewSaver>().viewList.Select(v => v.name));
+        app.Click("saveViewBtn").Click("resultsText", "TextField").Run("type Why? 100%").Click("OK").Run("wait 3");
+        var restarted = new App(app.data);
+        Assert.Contains("Why? 100%", App.Body<ViewSaver>().viewList.Select(v => v.name));
+        Assert.Equal(4, App.Body<ViewSaver>().viewList.Count);
+        Assert.DoesNotContain(first.output.Concat(app.output).Concat(restarted.output), l => l.StartsWith("Exception"));
+    }
+
     static string Texture(string name) { var c = GUI.drawn.First(d => d.texture == name); return $"click {c.rect.x + c.rect.width / 2} {c.rect.y + c.rect.height / 2}"; }
 
     [Fact]

@@ -39,6 +39,8 @@ public class SearchTests
         Assert.True(App.Drawn("Please provide a search string of at least 3 characters."));
         app.Run("click 500 300", "wait 1").Click("searchBtn");
         Assert.True(App.Drawn("SearchText"));
+        app.Click("SearchText", "TextArea").Run("key backspace", "key backspace", "type ab cd", "key return", "wait 1");   // only short words: nothing matches
+        Assert.False(App.Drawn("Go To"));
     }
 
     [Fact]

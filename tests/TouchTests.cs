@@ -15,6 +15,20 @@ public class TouchTests
     }
 
     [Fact]
+    public void ADoubleTapOnEmptySpaceInAJointAnimationIsTakenQuietly()
+    {
+        var app = new App().Click("Joints", "Label").Run("wait 1").Click("Hinge Joints").Run("wait 1");
+        Input.MoveMouse(800, 300);
+        var tap = new Touch { position = new Vector2(800, Screen.height - 300), phase = TouchPhase.Began, tapCount = 2 };
+        Input.touches = new[] { tap }; Input.PressMouse(0); Player.Frame();
+        tap.phase = TouchPhase.Ended;
+        Input.touches = new[] { tap }; Input.ReleaseMouse(0); Player.Frame();
+        app.Run("wait 1");
+        Assert.DoesNotContain(app.output, l => l.StartsWith("Exception"));
+        Assert.True(App.RefMan.animationMan().animationModeIsOn());
+    }
+
+    [Fact]
     public void AFingerDragScrollsAQuizRowAndASwipeKeepsItMovingToItsEnd()
     {
         var app = new App().Click("Quiz", "Label").Run("wait 1");

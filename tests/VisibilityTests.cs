@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -38,6 +39,16 @@ public class VisibilityTests
         Assert.Equal("Femur_rainbow", GameObject.Find("Femur, R, head#~000930_001").renderer.material.mainTexture.name);
         app.Click("     Medial condyle:");
         Assert.Contains(GameObject.Find("Femur, R, medial condyle#~000930_003"), App.Body<SelectionFunctions>().selectedObjects);
+    }
+
+    [Fact]
+    public void ALandmarkTextWithAWordWiderThanTheTableIsStillDrawn()
+    {
+        var app = OpenThighWithFemurSelected();
+        string link = "http://" + new string('w', 130) + ".org";
+        GameObject.Find("systemLoadBarFill").GetComponent<systemLoadingBar>().getTableData("000930").tableData[0].text = "See " + link + " on the head.";
+        Assert.True(Task.Run(() => app.Click("Explore Bone").Run("wait 1")).Wait(30000));   // no endless wrapping
+        Assert.Contains(GUI.drawn, d => d.text != null && d.text.Trim() == link);
     }
 
     [Fact]

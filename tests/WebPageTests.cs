@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -16,6 +17,8 @@ public class WebPageTests
         Assert.DoesNotContain(GUI.drawn, d => d.style == "labelText");
         app.Run("click " + App.Over("Tibia, R#~000502"), "send Body requestSelectedObjects placeholder");
         Assert.Contains("ExternalCall unitySetSelectedObjects " + Id("Tibia, R#~000502"), app.output);
+        app.Run("send Body createPinByName Nowhere|Nowhere");
+        Assert.DoesNotContain(app.output, l => l.StartsWith("Exception"));
     }
 
     [Fact]
@@ -25,6 +28,25 @@ public class WebPageTests
         app.Run("send Body cameraFocusTo " + Id("Lower limb#dummy~000500") + ",0", "wait 1");
         var pivot = GameObject.Find("Main Camera").GetComponent<ObjectInspectionCamera>().pivotPosition;
         Assert.InRange(pivot.x, -1, 2);   // between the left and right legs, not on one part
+    }
+
+    [Fact]
+    public void OnASystemWithDecimalCommasAViewAndThePagesCameraMoveStillPlaceTheCamera()
+    {
+        var app = new App().Click("Skeleton", "Label").Click("Pelvis/Lower Limb");
+        var cam = GameObject.Find("Main Camera").GetComponent<ObjectInspectionCamera>();
+        string thigh = "click " + App.At("thigh");
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            app.Run(thigh, "wait 2");
+            Assert.Equal(new Vector3(3.5f, -7, 0), cam.pivotPosition);
+            app.Run("send Body cameraMove 1.5,2,0,10,20,30.5,0");
+            Assert.Equal(30.5f, cam.distance, 2);
+            Assert.Equal(new Vector3(1.5f, 2, 0), cam.pivotPosition);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 
     [Fact]

@@ -257,7 +257,8 @@ public class LoadingFunctions : MonoBehaviour{
                     objMaterial.SetTexture("_OrigTex", objMaterial.mainTexture);
                     objMaterial.shader = (xmlFunctionsReference.shaderHash[objMaterial.name] as Shader);
 
-                    if (((xmlFunctionsReference.shaderHash[objMaterial.name] as Shader).name 
+                    if (!((xmlFunctionsReference.shaderHash[objMaterial.name] as Shader) == null)
+                                && ((xmlFunctionsReference.shaderHash[objMaterial.name] as Shader).name 
                                 == "Secret-Alpha-VertexLit" 
 					            || (xmlFunctionsReference.shaderHash[objMaterial.name] as Shader).name 
                                 == "Secret-Alpha-VertexLitZ"))

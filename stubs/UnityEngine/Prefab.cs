@@ -1,6 +1,6 @@
 // Stand-in for the Unity 4 engine (UnityEngine): prefabs and Instantiate. A prefab here is a plain text file
 // (Resources/**/*.prefab) listing placeholder parts, one a line: name|parent|x,y,z|width,height,depth|material|shader[|texture]
-// (no size: a group without a renderer); "#animation SECONDS" gives the root an Animation of that length. Not Unity.
+// (no size: a group without a renderer); "#animation SECONDS" gives the root an Animation with a clip of that length. Not Unity.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -52,8 +52,7 @@ namespace UnityEngine
                 if (line.Length == 0) continue;
                 if (line.StartsWith("#animation"))
                 {
-                    var a = root.AddComponent<Animation>();
-                    a.length = float.Parse(line.Substring(10).Trim(), CultureInfo.InvariantCulture);
+                    root.AddComponent<Animation>().clip = new AnimationClip { name = root.name, length = float.Parse(line.Substring(10).Trim(), CultureInfo.InvariantCulture) };
                     continue;
                 }
                 if (line.StartsWith("#")) continue;

@@ -171,11 +171,22 @@ namespace UnityEngine
 
     public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
 
+    public class AnimationClip : Object { public float length { get; internal set; } }
+
+    /// Where an Animation's clip stands: its time along the clip's length.
+    public class AnimationState { public string name; public float time; public float length { get; internal set; } }
+
+    /// An Animation with one clip, its default, played by its state.
     public class Animation : Behaviour, IClock
     {
-        public float length;
-        public float time;
-        public float speed = 1;
+        AnimationClip defaultClip;
+        AnimationState state;
+        public AnimationClip clip
+        {
+            get => defaultClip;
+            internal set { defaultClip = value; state = new AnimationState { name = value.name, length = value.length }; }
+        }
+        public AnimationState this[string name] => state != null && state.name == name ? state : null;
         public WrapMode wrapMode = WrapMode.Once;
         public bool isPlaying { get; private set; }
         public bool Play() { isPlaying = true; if (!Media.playing.Contains(this)) Media.playing.Add(this); return true; }
@@ -183,8 +194,8 @@ namespace UnityEngine
         void IClock.Advance(float dt)
         {
             if (destroyed) { Media.playing.Remove(this); return; }
-            time += dt * speed;
-            if (time >= length) { if (wrapMode == WrapMode.Loop && length > 0) time %= length; else { time = length; Stop(); } }
+            state.time += dt;
+            if (state.time >= state.length) { if (wrapMode == WrapMode.Loop && state.length > 0) state.time %= state.length; else { state.time = state.length; Stop(); } }
         }
     }
 

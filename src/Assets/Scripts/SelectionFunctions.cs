@@ -430,7 +430,7 @@ public class SelectionFunctions : MonoBehaviour
                 savedObject = ((object)selectedObjects[i] as Transform).gameObject;
             }
 
-            if(savedObject == obj || utilityFunctionsReference.isAncestor(savedObject.transform, obj))
+            if(savedObject == obj.gameObject || utilityFunctionsReference.isAncestor(savedObject.transform, obj))
             {
                 selectedObjects.RemoveAt(i);
                 i--;

@@ -111,6 +111,7 @@ else if (a_type == "image") {
 						if (asset.shortName.IndexOf(entry.target) >= 0 && !foundAsset)
 						{
 							foundImg = asset;
+							foundAsset = true;
 						}
 					}
 				

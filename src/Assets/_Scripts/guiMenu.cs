@@ -16,7 +16,7 @@ public partial class guiMenu : MonoBehaviour {
 		}
 		TableDataObject tableDataObject = systemLoadingBarReference.getTableData(userQueryID);
 		TableDataRecord landmark = null;
-		string userQuery = tableDataObject == null ? unchop.name.Substring(0, unchop.name.IndexOf("#")) : tableDataObject.name;
+		string userQuery = tableDataObject == null ? (unchop != null ? unchop.name.Substring(0, unchop.name.IndexOf("#")) : string.Empty) : tableDataObject.name;
 		string queryID = null;
 		string title = null;
 		string text = null;
@@ -137,7 +137,7 @@ public partial class guiMenu : MonoBehaviour {
 					float subYPosition = yPosition;
 					while(subtext != string.Empty) {
 						size = GUI.skin.GetStyle(tableDataObject.tableData[i].ID == queryID ? "landmarkSubtextHighlighted" : "landmarkSubtext").CalcSize(new GUIContent(subtext));
-						if(size.x <= tableDataRect.width-left-10) {
+						if(size.x <= tableDataRect.width-left-10 || subtext.IndexOf(" ") < 0) {
 							if(subtext.IndexOf("\n") >= 0) {
 								string[] split = subtext.Split("\n"[0]);
 								
@@ -157,7 +157,7 @@ public partial class guiMenu : MonoBehaviour {
 						if(subtext.IndexOf("\n") >= 0) {
 							string[] split = subtext.Split("\n"[0]);
 							size = GUI.skin.GetStyle(tableDataObject.tableData[i].ID == queryID ? "landmarkSubtextHighlighted" : "landmarkSubtext").CalcSize(new GUIContent(split[0]));
-							if(size.x <= tableDataRect.width-left-10) {
+							if(size.x <= tableDataRect.width-left-10 || split[0].IndexOf(" ") < 0) {
 								GUI.Box(new Rect(left, subYPosition, size.x,size.y), split[0], tableDataObject.tableData[i].ID == queryID ? "landmarkSubtextHighlighted" : "landmarkSubtext");
 								left = startSubRect;
 								subYPosition = subYPosition + size.y/2;
@@ -182,7 +182,7 @@ public partial class guiMenu : MonoBehaviour {
 										tempString = tempSubText;
 										tempString = tempString + sentenceList[k] + " ";
 										size = GUI.skin.GetStyle(tableDataObject.tableData[i].ID == queryID ? "landmarkSubtextHighlighted" : "landmarkSubtext").CalcSize(new GUIContent(tempString));
-										if(size.x <= tableDataRect.width-left-10)
+										if(size.x <= tableDataRect.width-left-10 || tempSubText == string.Empty)
 											tempSubText = tempString;
 										else {
 											GUI.Box(new Rect(left, subYPosition, size.x,size.y), tempSubText, tableDataObject.tableData[i].ID == queryID ? "landmarkSubtextHighlighted" : "landmarkSubtext");
@@ -215,7 +215,7 @@ public partial class guiMenu : MonoBehaviour {
 									tempString = tempSubText;
 									tempString = tempString + sentenceList[j] + " ";
 									size = GUI.skin.GetStyle(tableDataObject.tableData[i].ID == queryID ? "landmarkSubtextHighlighted" : "landmarkSubtext").CalcSize(new GUIContent(tempString));
-									if(size.x <= tableDataRect.width-left-10)
+									if(size.x <= tableDataRect.width-left-10 || tempSubText == string.Empty)
 										tempSubText = tempString;
 									else {
 										GUI.Box(new Rect(left, subYPosition, size.x,size.y), tempSubText, tableDataObject.tableData[i].ID == queryID ? "landmarkSubtextHighlighted" : "landmarkSubtext");

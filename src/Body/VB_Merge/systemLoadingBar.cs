@@ -165,6 +165,7 @@ public class systemLoadingBar : MonoBehaviour
                 {
                     break;
                 }
+                record = null;
             }
         }
         return record;
@@ -479,6 +480,8 @@ public class systemLoadingBar : MonoBehaviour
                     fullName = textReader.GetAttribute("full");
                     sizeName = textReader.GetAttribute("size");
                     systemName = textReader.GetAttribute("system");
+                    showName = true;
+                    exceptionName = false;
                     if (textReader.GetAttribute("show") != null && textReader.GetAttribute("show") != string.Empty)
                     {
                         showName = textReader.GetAttribute("show") == "true";
@@ -553,9 +556,9 @@ public class systemLoadingBar : MonoBehaviour
                 {
                     levelProgress = 1f;
                 }
+                percentage = Mathf.Round(levelProgress * 100);
                 if (!async.isDone)
                 {
-                    percentage = Mathf.Round(levelProgress * 100);
                     if (percentage < 10)
                     {
                         guiTextMessage = "Loading Skeletal System...";

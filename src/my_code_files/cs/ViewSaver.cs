@@ -120,9 +120,9 @@ public class ViewSaver : MonoBehaviour
                 if (storedString != string.Empty)
                 {
                     int dollar = storedString.LastIndexOf("$");
-                    int qmark = storedString.IndexOf("?");
-                    int perc = storedString.IndexOf("%");
-                    int asterisk = storedString.IndexOf("*");
+                    int qmark = storedString.IndexOf("?", dollar + 1);
+                    int perc = storedString.IndexOf("%", dollar + 1);
+                    int asterisk = storedString.IndexOf("*", dollar + 1);
                     int caret = storedString.LastIndexOf("^");
                     int equal = storedString.LastIndexOf("=");
                     if (dollar > -1)
@@ -138,10 +138,10 @@ public class ViewSaver : MonoBehaviour
                             timelineStr = storedString.Substring(dollar + 1, storedString.Length - (dollar + 1));
                             viewGender = "female"; // default setting
                         }
-                        landmarksState = storedString.Substring(perc + 1, storedString.Length - (perc + 1) - (storedString.Length - (asterisk + 1)) - 1);
-                        viewSelected = storedString.Substring(asterisk + 1, storedString.Length - (asterisk + 1) - (storedString.Length - (caret + 1)) - 1);
-                        thumbName = storedString.Substring(caret + 1, storedString.Length - (caret + 1) - (storedString.Length - (equal + 1)) - 1);
-                        viewCreationOrder = storedString.Substring(equal + 1, storedString.Length - (equal + 1));
+                        landmarksState = perc > -1 ? storedString.Substring(perc + 1, storedString.Length - (perc + 1) - (storedString.Length - (asterisk + 1)) - 1) : "False";
+                        viewSelected = asterisk > -1 ? storedString.Substring(asterisk + 1, storedString.Length - (asterisk + 1) - (storedString.Length - (caret + 1)) - 1) : string.Empty;
+                        thumbName = caret > -1 ? storedString.Substring(caret + 1, storedString.Length - (caret + 1) - (storedString.Length - (equal + 1)) - 1) : string.Empty;
+                        viewCreationOrder = equal > -1 ? storedString.Substring(equal + 1, storedString.Length - (equal + 1)) : "0";
                         if (viewList.Count <= i || viewList[i].thumb == null)
                         {
                             CustomView currView = new CustomView(viewName, timelineStr, viewCreationOrder, viewGender, landmarksState == "True", viewSelected, thumbName);

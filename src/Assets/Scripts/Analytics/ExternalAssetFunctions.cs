@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Xml;
 
 // The Anatomy Store listing: fetched from the store server (storeURL, an Inspector setting) into the grid
@@ -31,7 +32,7 @@ public class ExternalAssetFunctions : MonoBehaviour {
 		XmlElement store = doc.DocumentElement;
 		storeRowCount = int.Parse(store.GetAttribute("rows"));
 		storeColCount = int.Parse(store.GetAttribute("cols"));
-		storeHeight = float.Parse(store.GetAttribute("height"));
+		storeHeight = float.Parse(store.GetAttribute("height"), CultureInfo.InvariantCulture);
 		storeShowInnerLines = store.GetAttribute("innerLines") == "true";
 		storeContentArray = new GUIContent[storeColCount, storeRowCount];
 		storeCenterArray = new bool[storeColCount, storeRowCount];

@@ -717,6 +717,7 @@ public partial class guiMenu : MonoBehaviour {
 				//Flags
 				bool reopenIndex = indexQuickview;
 				bool reopenBoneScreen = studyByBoneQuickview;
+				bool reopenGallery = crossSectionDisableButtons;
 
 				selectionFunctionsReference.deselectAll("placeholder");		//selection manager will take care of resetting view.
 				
@@ -758,7 +759,7 @@ public partial class guiMenu : MonoBehaviour {
 					
 					goToGalleryScreen();
 					
-				} else if(crossSectionDisableButtons == false) {
+				} else if(reopenGallery == false) {
 					goToJointsScreen();
 					
 				} else {
@@ -806,7 +807,7 @@ public partial class guiMenu : MonoBehaviour {
 			}
 		}
 		
-		if( _showGradientBackground==false && crossSectionDisableButtons==false ) {
+		if( _showGradientBackground==false && crossSectionDisableButtons==false && !tipShowing ) {
 			GUI.enabled = true;
 		}
 		

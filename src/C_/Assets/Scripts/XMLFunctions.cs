@@ -162,7 +162,7 @@ public class NameComparer : IComparer
                 }
 
                 if ((mat.shader).name == "Secret-Mobile-Bumped Specular (1 Directional Light)")
-                    mat.SetColor("_SpecColor", new Color(mat.GetColor("_SpecColor").r * .288f, mat.GetColor("_SpecColor").r * .288f, mat.GetColor("_SpecColor").r * .288f));
+                    mat.SetColor("_SpecColor", new Color(mat.GetColor("_SpecColor").r * .288f, mat.GetColor("_SpecColor").g * .288f, mat.GetColor("_SpecColor").b * .288f));
             }
 
             // apparently mat.shader only returns the shader at index 0, so I need

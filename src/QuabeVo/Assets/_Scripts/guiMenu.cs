@@ -473,7 +473,7 @@ public partial class guiMenu
 						
 						//for the numbers (ex. "3rd ventricle")
 						if(alphabet[i] == "0"){
-							if(string.Compare(firstLetter, (alphabet[i].ToLower())) <= 0){
+							if(string.Compare(firstLetter, "9") <= 0){
 								foundIndex = setTargetIndex;
 								break;
 							}

@@ -550,7 +550,7 @@ public partial class guiMenu : MonoBehaviour
                     {
                         //check if segment fits in the available horizontal space
                         Vector2 articleSize = GUI.skin.GetStyle((tObject1.tableData[i].ID == id) ? "landmarkSubtextHighlighted" : "landmarkSubtext").CalcSize(new GUIContent(restOfText));
-                        if (articleSize.x <= width - currHeight - 10)
+                        if (articleSize.x <= width - currHeight - 10 || restOfText.IndexOf(" ") < 0)
                         {
                             if (restOfText.IndexOf("\n") >= 0)
                             {
@@ -582,7 +582,7 @@ public partial class guiMenu : MonoBehaviour
                                 Vector2 secondLoopSize = GUI.skin.GetStyle(((tObject1.tableData[i].ID == id) ? "landmarkSubtextHighlighted" : "landmarkSubtext")).CalcSize(new GUIContent(tempLine[0]));
 
                                 bool shortEnough = false;
-                                if (secondLoopSize.x <= width - currHeight - 10)
+                                if (secondLoopSize.x <= width - currHeight - 10 || tempLine[0].IndexOf(" ") < 0)
                                 {
                                     shortEnough = true;
                                 }
@@ -621,7 +621,7 @@ public partial class guiMenu : MonoBehaviour
                                             tempWordblock = wordBlock;
                                             tempWordblock = tempWordblock + tempChoppedLine[t] + " ";
                                             Vector2 wordSize = GUI.skin.GetStyle((tObject1.tableData[i].ID == id) ? "landmarkSubtextHighlighted" : "landmarkSubtext").CalcSize(new GUIContent(tempWordblock));
-                                            if (wordSize.x <= width - currHeight - 10)
+                                            if (wordSize.x <= width - currHeight - 10 || wordBlock == string.Empty)
                                             {
                                                 wordBlock = tempWordblock;
                                             }
@@ -667,7 +667,7 @@ public partial class guiMenu : MonoBehaviour
                                         tempWordblock = wordBlock;
                                         tempWordblock = tempWordblock + tempLine[t] + " ";
                                         Vector2 wordSize = GUI.skin.GetStyle((tObject1.tableData[i].ID == id) ? "landmarkSubtextHighlighted" : "landmarkSubtext").CalcSize(new GUIContent(tempWordblock));
-                                        if (wordSize.x <= width - currHeight - 10)
+                                        if (wordSize.x <= width - currHeight - 10 || wordBlock == string.Empty)
                                         {
                                             wordBlock = tempWordblock;
                                         }
