@@ -42,12 +42,13 @@ public class VisibilityTests
     }
 
     [Fact]
-    public void ALandmarkTextWithAWordWiderThanTheTableIsStillDrawn()
+    public async Task ALandmarkTextWithAWordWiderThanTheTableIsStillDrawn()
     {
         var app = OpenThighWithFemurSelected();
         string link = "http://" + new string('w', 130) + ".org";
         GameObject.Find("systemLoadBarFill").GetComponent<systemLoadingBar>().getTableData("000930").tableData[0].text = "See " + link + " on the head.";
-        Assert.True(Task.Run(() => app.Click("Explore Bone").Run("wait 1")).Wait(30000));   // no endless wrapping
+        var run = Task.Run(() => app.Click("Explore Bone").Run("wait 1"));
+        Assert.Same(run, await Task.WhenAny(run, Task.Delay(30000)));   // no endless wrapping
         Assert.Contains(GUI.drawn, d => d.text != null && d.text.Trim() == link);
     }
 
