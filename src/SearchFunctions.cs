@@ -214,7 +214,7 @@ public class SearchFunctions: MonoBehaviour
 	
 	public void initialize()
 	{
-		lastGender=((Main_VB)mainScriptReference).gender;
+		lastGender= mainScriptReference.gender;
 		initialized=true;
 		
 		prepareAlphabeticalIndexes();
@@ -225,8 +225,8 @@ public class SearchFunctions: MonoBehaviour
 	{
 		GameObject ent = null;
 		GameObject sys = null;
-		ent=(GameObject)((XMLFunctions)xmlFunctionsReference).gamObjHash[objId];
-		sys = (GameObject)((UtilityFunctions)utilityFunctionsReference).findSystem(ent);
+		ent=(GameObject)xmlFunctionsReference.gamObjHash[objId];
+		sys = utilityFunctionsReference.findSystem(ent);
 		String sysNm = string.Empty;
 		if(sys.name.IndexOf(" ")!=-1) sysNm=sys.name.Substring(0,sys.name.IndexOf(" "));
 		return sysNm;

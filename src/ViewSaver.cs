@@ -89,13 +89,13 @@ public class ViewSaver : MonoBehaviour
         int viewNumber = UnityBuiltins.parseInt(PlayerPrefs.GetString(viewsNumberKey));
         for (int i = 0; i < viewList.Count; i++)
         {
-            if (viewList[i].name == RuntimeServices.op_Addition("Saved View ", (object)(viewNumber + 1)))
+            if (viewList[i].name == RuntimeServices.op_Addition("Saved View ", viewNumber + 1))
             {
                 viewNumber++;
                 i = -1;
             }
         }
-        return RuntimeServices.op_Addition("Saved View ", (object)(viewNumber + 1));
+        return RuntimeServices.op_Addition("Saved View ", viewNumber + 1);
     }
 
     // gets all the stored views and loads them into a list
@@ -116,7 +116,7 @@ public class ViewSaver : MonoBehaviour
             string thumbName = null;
             for (int i = 0; i < viewsNumber; i++)
             {
-                storedString = PlayerPrefs.GetString(RuntimeServices.op_Addition(viewPrefix, (object)i), string.Empty);
+                storedString = PlayerPrefs.GetString(RuntimeServices.op_Addition(viewPrefix, i), string.Empty);
                 if (storedString != string.Empty)
                 {
                     int dollar = storedString.LastIndexOf("$");
@@ -164,7 +164,7 @@ public class ViewSaver : MonoBehaviour
             viewsNumber = 36;
         for (int i = start; i < viewsNumber; i++)
         {
-            storedString = PlayerPrefs.GetString(RuntimeServices.op_Addition(viewPrefix, (object)i), string.Empty);
+            storedString = PlayerPrefs.GetString(RuntimeServices.op_Addition(viewPrefix, i), string.Empty);
             if (storedString != string.Empty)
             {
                 int dollar = storedString.LastIndexOf("$");
@@ -213,9 +213,9 @@ public class ViewSaver : MonoBehaviour
         int viewsNumber = UnityBuiltins.parseInt(PlayerPrefs.GetString(viewsNumberKey, "0"));
         int i;
         if (viewsNumber > oldNumber)
-            for (i = oldNumber; i < viewsNumber; i++) PlayerPrefs.DeleteKey(RuntimeServices.op_Addition(viewPrefix, (object)i));
+            for (i = oldNumber; i < viewsNumber; i++) PlayerPrefs.DeleteKey(RuntimeServices.op_Addition(viewPrefix, i));
         PlayerPrefs.SetString(viewsNumberKey, viewList.Count.ToString());
-        for (i = 0; i < viewList.Count; i++) PlayerPrefs.SetString(RuntimeServices.op_Addition(viewPrefix, (object)i), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(viewList[i].name, "$"), viewList[i].timeline), "?"), viewList[i].gender), "%"), (object)viewList[i].landmarksOn), "*"), viewList[i].selected), "^"), viewList[i].thumbName), "="), viewList[i].creationOrder));
+        for (i = 0; i < viewList.Count; i++) PlayerPrefs.SetString(RuntimeServices.op_Addition(viewPrefix, i), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(viewList[i].name, "$"), viewList[i].timeline), "?"), viewList[i].gender), "%"), viewList[i].landmarksOn), "*"), viewList[i].selected), "^"), viewList[i].thumbName), "="), viewList[i].creationOrder));
         PlayerPrefs.Save(); // ensures that the prefs are saved immediately
     }
 
@@ -323,13 +323,13 @@ public class ViewSaver : MonoBehaviour
             newName = getNextViewName();
         int chkInt = 2;
         string chkName = newName;
-        for (; hasViewNamed(chkName); chkName = RuntimeServices.op_Addition(chkName, RuntimeServices.op_Addition(" ", (object)chkInt)), chkInt++)
+        for (; hasViewNamed(chkName); chkName = RuntimeServices.op_Addition(chkName, RuntimeServices.op_Addition(" ", chkInt)), chkInt++)
             chkName = newName;
         newName = chkName;
         addedName = newName; // returns control back to guiMenu for notification purposes
         CustomView newView = new CustomView(newName, timelineStr, DateTime.Now.Ticks.ToString(), mainScriptReference.gender, landmarksState, newSelected, string.Empty);
         string thumbString = string.Empty;
-        for (int i = 0; i < newName.Length; i++) thumbString = RuntimeServices.op_Addition(thumbString, (object)UnityBuiltins.parseInt(newName[i]));
+        for (int i = 0; i < newName.Length; i++) thumbString = RuntimeServices.op_Addition(thumbString, UnityBuiltins.parseInt(newName[i]));
         newName = thumbString;
         newView.thumbName = newName;
 
@@ -370,7 +370,7 @@ public class ViewSaver : MonoBehaviour
         texture.Apply();
         byte[] bytes = texture.EncodeToPNG();
         string fileName = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), newName), ".png");
-        Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Saving screenshot: ", fileName), "; "), (object)texture.format), ", "), (object)texture.width), ", "), (object)texture.height));
+        Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Saving screenshot: ", fileName), "; "), texture.format), ", "), texture.width), ", "), texture.height));
         FileStream writer = new FileStream(fileName, FileMode.Create);
         BinaryWriter binary = new BinaryWriter(writer);
         binary.Write(bytes);
@@ -438,14 +438,14 @@ public class ViewSaver : MonoBehaviour
     {
         int chkInt = 2;
         string chkName = newName;
-        for (; hasViewNamed(chkName); chkName = RuntimeServices.op_Addition(chkName, RuntimeServices.op_Addition(" ", (object)chkInt)), chkInt++)
+        for (; hasViewNamed(chkName); chkName = RuntimeServices.op_Addition(chkName, RuntimeServices.op_Addition(" ", chkInt)), chkInt++)
             chkName = newName;
         if (viewList[viewIndex].name != newName)
             viewList[viewIndex].name = chkName;
         byte[] bytes = viewList[viewIndex].thumb.EncodeToPNG();
         string thumbString = string.Empty;
         int i;
-        for (i = 0; i < viewList[viewIndex].name.Length; i++) thumbString = RuntimeServices.op_Addition(thumbString, (object)UnityBuiltins.parseInt(viewList[viewIndex].name[i]));
+        for (i = 0; i < viewList[viewIndex].name.Length; i++) thumbString = RuntimeServices.op_Addition(thumbString, UnityBuiltins.parseInt(viewList[viewIndex].name[i]));
         newName = thumbString;
         viewList[viewIndex].thumbName = thumbString;
         string fileName = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), newName), ".png");
@@ -468,13 +468,13 @@ public class ViewSaver : MonoBehaviour
     {
         timelineStr = string.Empty;
         // stores pivot, rotation and distance information
-        timelineStr = RuntimeServices.op_Addition(timelineStr, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("{0|1|cameraMove|", (object)objectInspectionScript.pivotPosition.x), "|"), (object)objectInspectionScript.pivotPosition.y), "|"), (object)objectInspectionScript.pivotPosition.z), "|"), (object)objectInspectionScript.x), "|"), (object)objectInspectionScript.y), "|"), (object)objectInspectionScript.distance), "}"));
+        timelineStr = RuntimeServices.op_Addition(timelineStr, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("{0|1|cameraMove|", objectInspectionScript.pivotPosition.x), "|"), objectInspectionScript.pivotPosition.y), "|"), objectInspectionScript.pivotPosition.z), "|"), objectInspectionScript.x), "|"), objectInspectionScript.y), "|"), objectInspectionScript.distance), "}"));
         GameObject refPoint = GameObject.Find("component"); // gets the root reference object
         if (refPoint != null)
             checkObjectVisibility(refPoint);
         for (int i = 0; i < selectionFunctionsReference.selectedObjects.Count; i++)
-            if (!checkParentSelection(selectionFunctionsReference.selectedObjects[i] as GameObject))
-                timelineStr = RuntimeServices.op_Addition(timelineStr, RuntimeServices.op_Addition(RuntimeServices.op_Addition("{0||select|", (selectionFunctionsReference.selectedObjects[i] as GameObject).name), "}"));
+            if (!checkParentSelection(selectionFunctionsReference.selectedObjects[i]))
+                timelineStr = RuntimeServices.op_Addition(timelineStr, RuntimeServices.op_Addition(RuntimeServices.op_Addition("{0||select|", selectionFunctionsReference.selectedObjects[i].name), "}"));
         return timelineStr;
     }
 
@@ -482,7 +482,7 @@ public class ViewSaver : MonoBehaviour
     public virtual bool checkParentSelection(GameObject obj)
     {
         for (int i = 0; i < selectionFunctionsReference.selectedObjects.Count; i++)
-            if ((selectionFunctionsReference.selectedObjects[i] as GameObject).name == obj.transform.parent.name)
+            if (selectionFunctionsReference.selectedObjects[i].name == obj.transform.parent.name)
                 return true;
         return false;
     }

@@ -39,7 +39,7 @@ public class NameComparer : IComparer
 
         public virtual void Awake()
         {
-            referenceManager = (ReferenceManager) (GameObject.Find("RefMan").GetComponent("ReferenceManager") as ReferenceManager);
+            referenceManager = GameObject.Find("RefMan").GetComponent("ReferenceManager") as ReferenceManager;
             mainScriptReference = this.GetComponent("Main_VB") as Main_VB;
             loadingFunctionsReference = this.GetComponent("LoadingFunctions") as LoadingFunctions;
             utilityFunctionsReference = this.GetComponent("UtilityFunctions") as UtilityFunctions;

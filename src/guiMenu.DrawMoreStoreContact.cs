@@ -22,15 +22,15 @@ public partial class guiMenu : MonoBehaviour
 			mainScriptReference.wheel.guiTexture.enabled = false;
 			if ( showingDrawPopupWarning )
 			{
-				GUI.Label( new Rect( 10f, 35f, ( ( float ) 270 ), ( ( float ) 40 ) ), "This action will permanently erase your drawing. Would you like to go ahead?", "blueCenteredText" );
+				GUI.Label( new Rect( 10f, 35f, 270, 40 ), "This action will permanently erase your drawing. Would you like to go ahead?", "blueCenteredText" );
 				GUISkin tmpSkin = this.vbSkin;
 				tmpSkin = ( GUISkin ) 	Resources.Load("VB_GUISkin");
 				GUI.skin = tmpSkin;
-				if ( GUI.Button( new Rect( ( ( float ) 10 ), ( (float) 78.5f ), ( ( float ) 109 ), ( ( float ) 23 ) ), "Cancel" ) || GUI.Button( new Rect( ( ( float ) 24 ), ( ( float ) 75 ), ( ( float ) 100 ), ( ( float ) 30 ) ), string.Empty, "noBG" ) )
+				if ( GUI.Button( new Rect( 10, 78.5f, 109, 23 ), "Cancel" ) || GUI.Button( new Rect( 24, 75, 100, 30 ), string.Empty, "noBG" ) )
 				{
 					showingDrawPopupWarning = false;
 				}
-				if ( GUI.Button( new Rect( ( ( float ) 171 ), ( (float) 78.5f ), ( ( float ) 109 ), ( ( float ) 23 ) ), "OK" ) || GUI.Button( new Rect( ( ( float ) 224 ), ( ( float ) 75 ), ( ( float ) 100 ), ( ( float ) 30 ) ), string.Empty, "noBG" ) )
+				if ( GUI.Button( new Rect( 171, 78.5f, 109, 23 ), "OK" ) || GUI.Button( new Rect( 224, 75, 100, 30 ), string.Empty, "noBG" ) )
 				{
 					Screen.showCursor = true;
 					showingDrawPopupWarning = false;
@@ -46,42 +46,42 @@ public partial class guiMenu : MonoBehaviour
 					referenceManager.telestrater().useMarker();
 				}
 				GUI.skin = this.vbSkin;
-				GUI.Box( new Rect( ( ( float ) ( drawRect.width - 71 ) ), ( ( float ) 1 ), ( ( float ) 65 ), ( ( float ) 28 ) ), string.Empty, "blueBoxSolid" );
+				GUI.Box( new Rect( drawRect.width - 71, 1, 65, 28 ), string.Empty, "blueBoxSolid" );
 			}
 			else
 			{
 				if ( referenceManager.telestrater().isUsingMarker() )
 				{
-					GUI.Box( new Rect( ( ( float ) 16 ), ( ( float ) 38 ), ( ( float ) 47 ), ( ( float ) 1 ) ), string.Empty, "blueBox" );
-					GUI.Box( new Rect( ( ( float ) 16 ), ( ( float ) 38 ), ( ( float ) 1 ), ( ( float ) 55 ) ), string.Empty, "blueBox" );
-					GUI.Box( new Rect( ( ( float ) 16 ), ( ( float ) 92 ), ( ( float ) 47 ), ( ( float ) 1 ) ), string.Empty, "blueBox" );
-					GUI.Box( new Rect( ( ( float ) 63 ), ( ( float ) 38 ), ( ( float ) 1 ), ( ( float ) 55 ) ), string.Empty, "blueBox" );
+					GUI.Box( new Rect( 16, 38, 47, 1 ), string.Empty, "blueBox" );
+					GUI.Box( new Rect( 16, 38, 1, 55 ), string.Empty, "blueBox" );
+					GUI.Box( new Rect( 16, 92, 47, 1 ), string.Empty, "blueBox" );
+					GUI.Box( new Rect( 63, 38, 1, 55 ), string.Empty, "blueBox" );
 				}
 				else if ( referenceManager.telestrater().isUsingEraser() )
 				{
-					GUI.Box( new Rect( ( ( float ) 76 ), ( ( float ) 38 ), ( ( float ) 47 ), ( ( float ) 1 ) ), string.Empty, "blueBox" );
-					GUI.Box( new Rect( ( ( float ) 76 ), ( ( float ) 38 ), ( ( float ) 1 ), ( ( float ) 55 ) ), string.Empty, "blueBox" );
-					GUI.Box( new Rect( ( ( float ) 76 ), ( ( float ) 92 ), ( ( float ) 47 ), ( ( float ) 1 ) ), string.Empty, "blueBox" );
-					GUI.Box( new Rect( ( ( float ) 123 ), ( ( float ) 38 ), ( ( float ) 1 ), ( ( float ) 55 ) ), string.Empty, "blueBox" );
+					GUI.Box( new Rect( 76, 38, 47, 1 ), string.Empty, "blueBox" );
+					GUI.Box( new Rect( 76, 38, 1, 55 ), string.Empty, "blueBox" );
+					GUI.Box( new Rect( 76, 92, 47, 1 ), string.Empty, "blueBox" );
+					GUI.Box( new Rect( 123, 38, 1, 55 ), string.Empty, "blueBox" );
 				}
-				if ( GUI.Button( new Rect( ( ( float ) 17 ), ( ( float ) 39 ), ( ( float ) 45 ), ( ( float ) 50 ) ), string.Empty, "markerBtn" ) )
+				if ( GUI.Button( new Rect( 17, 39, 45, 50 ), string.Empty, "markerBtn" ) )
 				{
 					referenceManager.telestrater().useMarker();
 				}
-				if ( GUI.Button( new Rect( ( ( float ) 77 ), ( ( float ) 39 ), ( ( float ) 45 ), ( ( float ) 50 ) ), string.Empty, "eraserBtn" ) )
+				if ( GUI.Button( new Rect( 77, 39, 45, 50 ), string.Empty, "eraserBtn" ) )
 				{
 					referenceManager.telestrater().useEraser();
 				}
-				if ( GUI.Button( new Rect( ( ( float ) 147 ), ( ( float ) 39 ), ( ( float ) 45 ), ( ( float ) 50 ) ), string.Empty, "eraseAllBtn" ) )
+				if ( GUI.Button( new Rect( 147, 39, 45, 50 ), string.Empty, "eraseAllBtn" ) )
 				{
 					referenceManager.telestrater().eraseAll();
 				}
-				if ( GUI.Button( new Rect( ( ( float ) 214 ), ( ( float ) 39 ), ( ( float ) 53 ), ( ( float ) 50 ) ), string.Empty, "saveBtn" ) )
+				if ( GUI.Button( new Rect( 214, 39, 53, 50 ), string.Empty, "saveBtn" ) )
 				{
 					tookScreenshot = true;	
 					PlayerPrefs.SetInt("_saveScreen", 1);
 				}
-				if ( GUI.Button( new Rect( ( ( float ) ( drawRect.width - 71 + 10 ) ), ( (float) 2.5f ), ( ( float ) 42 ), ( ( float ) 25 ) ), string.Empty, "BlackDone" ) )
+				if ( GUI.Button( new Rect( drawRect.width - 71 + 10, 2.5f, 42, 25 ), string.Empty, "BlackDone" ) )
 				{
 					showingDrawPopupWarning = true;
 				}
@@ -104,18 +104,18 @@ public partial class guiMenu : MonoBehaviour
 			}
 			GUI.Box( drawRegion, ( Texture ) Resources.Load( "popups/" + baseMenu + "/screenshot" + darkMenu ) );
 			GUI.BeginGroup( drawRegion );
-			if ( GUI.Button( new Rect( ( ( float ) 37 ), ( ( float ) 39 ), ( ( float ) 65 ), ( ( float ) 50 ) ), string.Empty, "emailBtn" ) )
+			if ( GUI.Button( new Rect( 37, 39, 65, 50 ), string.Empty, "emailBtn" ) )
 			{
 				screenshotFlag = false;	
 				PlayerPrefs.SetInt("_emailScreen", 1);
 			}
-			if ( GUI.Button( new Rect( ( ( float ) 138 ), ( ( float ) 39 ), ( ( float ) 45 ), ( ( float ) 50 ) ), string.Empty, "saveBtn" ) )
+			if ( GUI.Button( new Rect( 138, 39, 45, 50 ), string.Empty, "saveBtn" ) )
 			{
 				screenshotFlag = false;
 				tookScreenshot = true;
 				PlayerPrefs.SetInt("_saveScreen", 1);
 			}
-			if ( GUI.Button( new Rect( ( ( float ) ( screenshotRect.width - 68 + 10 ) ), ( (float) 2.5f ), ( ( float ) 42 ), ( ( float ) 25 ) ), string.Empty, "BlackDone" ) )
+			if ( GUI.Button( new Rect( screenshotRect.width - 68 + 10, 2.5f, 42, 25 ), string.Empty, "BlackDone" ) )
 			{
 				screenshotFlag = false;
 			}
@@ -135,13 +135,13 @@ public partial class guiMenu : MonoBehaviour
 			{
 				darkMenu = string.Empty;
 			}
-			GUI.DrawTexture( new Rect( ( ( float ) 0 ), ( ( float ) 0 ), moreRect.width, moreRect.height ), ( Texture ) Resources.Load( "popups/" + baseMenu + "/more" ) );
+			GUI.DrawTexture( new Rect( 0, 0, moreRect.width, moreRect.height ), ( Texture ) Resources.Load( "popups/" + baseMenu + "/more" ) );
 			GUISkin tmpSkin = this.vbSkin;
 			tmpSkin = ( GUISkin ) 	Resources.Load("VB_GUISkin");
 			GUI.skin = tmpSkin;
-			float n1 = ( ( float ) 46 );
-			float n2 = ( ( float ) 39 );
-			if ( GUI.Button( new Rect( ( (float) 55.5f ), n1, ( ( float ) 109 ), ( ( float ) 23 ) ), "Help" ) || GUI.Button( new Rect( ( ( float ) 35 ), ( ( float ) 42 ), ( ( float ) 150 ), ( ( float ) 32 ) ), string.Empty, "noBG" ) )
+			float n1 = 46;
+			float n2 = 39;
+			if ( GUI.Button( new Rect( 55.5f, n1, 109, 23 ), "Help" ) || GUI.Button( new Rect( 35, 42, 150, 32 ), string.Empty, "noBG" ) )
 			{
 				helpFlag = true;
 				scrollBarFadeTime = 0;
@@ -152,7 +152,7 @@ public partial class guiMenu : MonoBehaviour
 			{
 				GUI.enabled = false;
 			}
-			if ( GUI.Button( new Rect( ( (float) 55.5f ), n1, ( ( float ) 109 ), ( ( float ) 23 ) ), "Tutorial" ) || GUI.Button( new Rect( ( ( float ) 35 ), ( ( float ) 81 ), ( ( float ) 150 ), ( ( float ) 32 ) ), string.Empty, "noBG" ) )
+			if ( GUI.Button( new Rect( 55.5f, n1, 109, 23 ), "Tutorial" ) || GUI.Button( new Rect( 35, 81, 150, 32 ), string.Empty, "noBG" ) )
 			{
 				Application.OpenURL("http://www.anatomyapp.example/skeleton_download_tutorial");
 				moreFlag = false;
@@ -162,20 +162,20 @@ public partial class guiMenu : MonoBehaviour
 			{
 				GUI.enabled = true;
 			}
-			if ( GUI.Button( new Rect( ( (float) 55.5f ), n1, ( ( float ) 109 ), ( ( float ) 23 ) ), "Contact Us" ) || GUI.Button( new Rect( ( ( float ) 35 ), ( ( float ) 120 ), ( ( float ) 150 ), ( ( float ) 32 ) ), string.Empty, "noBG" ) )
+			if ( GUI.Button( new Rect( 55.5f, n1, 109, 23 ), "Contact Us" ) || GUI.Button( new Rect( 35, 120, 150, 32 ), string.Empty, "noBG" ) )
 			{
 				contactFlag = true;
 				moreFlag = false;
 			}
 			n1 += n2;
-			if ( GUI.Button( new Rect( ( (float) 55.5f ), n1, ( ( float ) 109 ), ( ( float ) 23 ) ), "Anatomy Store" ) || GUI.Button( new Rect( ( ( float ) 35 ), ( ( float ) 159 ), ( ( float ) 150 ), ( ( float ) 32 ) ), string.Empty, "noBG" ) )
+			if ( GUI.Button( new Rect( 55.5f, n1, 109, 23 ), "Anatomy Store" ) || GUI.Button( new Rect( 35, 159, 150, 32 ), string.Empty, "noBG" ) )
 			{
 				externalAssetFunctionsReference.StartCoroutine(externalAssetFunctionsReference.loadStoreAssets());
 				storeFlag = true;
 				moreFlag = false;
 			}
 			n1 += n2;
-			if ( GUI.Button( new Rect( ( ( float ) ( moreRect.width - 71 + 10 ) ), ( (float) 2.5f ), ( ( float ) 42 ), ( ( float ) 25 ) ), string.Empty, "BlackDone" ) )
+			if ( GUI.Button( new Rect( moreRect.width - 71 + 10, 2.5f, 42, 25 ), string.Empty, "BlackDone" ) )
 			{
 				moreFlag = false;
 			}
@@ -186,8 +186,8 @@ public partial class guiMenu : MonoBehaviour
 		{
 			bool centered = true;
 			Rect closeButtonRect = new Rect();
-			float finalWidth = ( ( float ) 0 );
-			float mainMenuWidth = ( ( float ) 0 );
+			float finalWidth = 0;
+			float mainMenuWidth = 0;
 			string boxMode = string.Empty;
 			GUIStyle titleStyle = null;
 			int titleHeight = 30;
@@ -227,27 +227,27 @@ public partial class guiMenu : MonoBehaviour
 			{
 				GUI.BeginGroup( storeRect );
 				titleStyle = new GUIStyle( ( GUIStyle ) boxMode );
-				storeRect = new Rect( ( ( float ) 0 + finalWidth ), ( ( float ) ( Screen.height - bottomBarHeight - externalAssetFunctionsReference.storeHeight ) ), ( ( float ) mainMenuWidth ), ( ( float ) externalAssetFunctionsReference.storeHeight ) );
-				closeButtonRect = new Rect( ( ( float ) ( storeRect.width - 56 ) ), ( (float) 2.5f ), ( ( float ) 42 ), ( ( float ) 25 ) );
+				storeRect = new Rect( 0 + finalWidth, Screen.height - bottomBarHeight - externalAssetFunctionsReference.storeHeight, mainMenuWidth, externalAssetFunctionsReference.storeHeight );
+				closeButtonRect = new Rect( storeRect.width - 56, 2.5f, 42, 25 );
 				imageColWidth = ( int ) ( ( mainMenuWidth - xPadding * 2 ) / externalAssetFunctionsReference.storeColCount );
 				imageRowHeight = ( int ) ( ( externalAssetFunctionsReference.storeHeight - yPadding * 2 - titleHeight ) / externalAssetFunctionsReference.storeRowCount );
-				GUI.Box( new Rect( ( ( float ) 0 ), ( ( float ) 0 ), ( ( float ) mainMenuWidth ), ( ( float ) titleHeight ) ), "Anatomy Store", titleStyle );
-				GUI.Box( new Rect( ( ( float ) 0 ), ( ( float ) titleHeight ), ( ( float ) mainMenuWidth ), ( ( float ) externalAssetFunctionsReference.storeHeight ) ), string.Empty, "whiteBox" );
+				GUI.Box( new Rect( 0, 0, mainMenuWidth, titleHeight ), "Anatomy Store", titleStyle );
+				GUI.Box( new Rect( 0, titleHeight, mainMenuWidth, externalAssetFunctionsReference.storeHeight ), string.Empty, "whiteBox" );
 				int i = 0;
 				int j = 0;
 				for ( i = 0; i <= externalAssetFunctionsReference.storeRowCount; i++ )
 				{
-					GUI.Box( new Rect( ( ( float ) xPadding ), ( ( float ) ( i * imageRowHeight + yPadding + titleHeight ) ), ( ( float ) (imageColWidth * externalAssetFunctionsReference.storeColCount) ), ( ( float ) 1 ) ), string.Empty, "blueBoxSolid" );
+					GUI.Box( new Rect( xPadding, i * imageRowHeight + yPadding + titleHeight, imageColWidth * externalAssetFunctionsReference.storeColCount, 1 ), string.Empty, "blueBoxSolid" );
 				}
 				for ( i = 0; i <= externalAssetFunctionsReference.storeColCount; i++ )
 				{
 					if ( i == 0 || i == externalAssetFunctionsReference.storeColCount )
 					{
-						GUI.Box( new Rect( ( ( float ) ( i * imageColWidth + xPadding ) ), ( ( float ) ( yPadding + titleHeight ) ), ( ( float ) 1 ), ( ( float ) (imageRowHeight * externalAssetFunctionsReference.storeRowCount) ) ), string.Empty, "blueBoxSolid" );
+						GUI.Box( new Rect( i * imageColWidth + xPadding, yPadding + titleHeight, 1, imageRowHeight * externalAssetFunctionsReference.storeRowCount ), string.Empty, "blueBoxSolid" );
 					}
 					else if ( externalAssetFunctionsReference.storeShowInnerLines )
 					{
-						GUI.Box( new Rect( ( ( float ) ( i * imageColWidth + xPadding ) ), ( ( float ) ( yPadding + titleHeight ) ), ( ( float ) 1 ), ( ( float ) (imageRowHeight * externalAssetFunctionsReference.storeRowCount) ) ), string.Empty, "blueBoxSolid" );
+						GUI.Box( new Rect( i * imageColWidth + xPadding, yPadding + titleHeight, 1, imageRowHeight * externalAssetFunctionsReference.storeRowCount ), string.Empty, "blueBoxSolid" );
 					}
 				}
 				for ( i = 0; i < externalAssetFunctionsReference.storeColCount; i++ )
@@ -264,11 +264,11 @@ public partial class guiMenu : MonoBehaviour
 						int yOffset = new int();
 						if ( externalAssetFunctionsReference.storeCenterArray[i, j] == centered )
 						{
-							xOffset = (int) ((imageColWidth - width) / 2);
-							yOffset = (int) (((imageRowHeight - height) / 2) - ((imageRowHeight - height) / 2));
+							xOffset = (imageColWidth - width) / 2;
+							yOffset = ((imageRowHeight - height) / 2) - ((imageRowHeight - height) / 2);
 						}
-						GUI.Box( new Rect( ( ( float ) ( xPadding + i * imageColWidth + xOffset ) ), ( ( float ) ( j * imageRowHeight + yPadding + titleHeight + (imageRowHeight - height) / 2 + yOffset ) ), ( ( float ) (imageColWidth - xOffset) ), ( ( float ) (imageRowHeight - (imageRowHeight - height) / 2 ) ) ), externalAssetFunctionsReference.storeContentArray[i, j], "storeContent" );
-						if ( GUI.Button( new Rect( ( ( float ) ( xPadding + i * imageColWidth ) ), ( ( float ) ( j * imageRowHeight + yPadding + titleHeight ) ), ( ( float ) imageColWidth ), ( ( float ) imageRowHeight ) ), string.Empty, "noBG" ) )
+						GUI.Box( new Rect( xPadding + i * imageColWidth + xOffset, j * imageRowHeight + yPadding + titleHeight + (imageRowHeight - height) / 2 + yOffset, imageColWidth - xOffset, imageRowHeight - (imageRowHeight - height) / 2 ), externalAssetFunctionsReference.storeContentArray[i, j], "storeContent" );
+						if ( GUI.Button( new Rect( xPadding + i * imageColWidth, j * imageRowHeight + yPadding + titleHeight, imageColWidth, imageRowHeight ), string.Empty, "noBG" ) )
 						{
 							Application.OpenURL(externalAssetFunctionsReference.storeActionArray[i, j]);
 						}
@@ -279,7 +279,7 @@ public partial class guiMenu : MonoBehaviour
 					storeFlag = false;
 					externalAssetFunctionsReference.unloadStoreAssets();
 				}
-				if ( GUI.Button( new Rect( ( ( float ) 0 ), ( ( float ) 0 ), ( ( float ) mainMenuWidth ), ( ( float ) externalAssetFunctionsReference.storeHeight ) ), string.Empty, "noBG" ) )
+				if ( GUI.Button( new Rect( 0, 0, mainMenuWidth, externalAssetFunctionsReference.storeHeight ), string.Empty, "noBG" ) )
 				{
 				}
 				GUI.EndGroup();
@@ -289,9 +289,9 @@ public partial class guiMenu : MonoBehaviour
 		public virtual  void  displayContact( Rect drawRegion )
 		{
 			Rect closeButtonRect = new Rect();
-			float finalWidth = ( ( float ) 0 );
-			float mainMenuWidth = ( ( float ) 0 );
-			float contactHeight = ( ( float ) 0 );
+			float finalWidth = 0;
+			float mainMenuWidth = 0;
+			float contactHeight = 0;
 			string boxMode = string.Empty;
 			string insideMode = string.Empty;
 			GUIStyle titleStyle = null;
@@ -337,51 +337,51 @@ public partial class guiMenu : MonoBehaviour
 			GUI.BeginGroup( contactRect );
 			titleStyle = new GUIStyle( ( GUIStyle ) boxMode );
 			contactHeight = 440;
-			contactRect = new Rect( ( ( float ) 0 + finalWidth ), ( ( float ) ( Screen.height - bottomBarHeight - contactHeight ) ), ( ( float ) mainMenuWidth ), ( ( float ) contactHeight ) );
-			closeButtonRect = new Rect( ( ( float ) ( contactRect.width - 56 ) ), ( (float) 2.5f ), ( ( float ) 42 ), ( ( float ) 25 ) );
-			GUI.Box( new Rect( ( ( float ) 0 ), ( ( float ) 0 ), ( ( float ) mainMenuWidth ), ( ( float ) contactLabelHeight ) ), "Contact Us", titleStyle );
-			GUI.Box( new Rect( ( ( float ) 0 ), ( ( float ) contactLabelHeight ), ( ( float ) mainMenuWidth ), ( ( float ) (contactHeight - contactLabelHeight) ) ), string.Empty, "contactBG" );
-			GUI.Box( new Rect( ( ( float ) 0 ), ( ( float ) titleHeight ), ( ( float ) mainMenuWidth ), ( ( float ) contactHeight ) ), string.Empty, "definitionText" );
-			GUI.Box( new Rect( ( ( float ) horzPadding ), ( ( float ) titleHeight ), ( ( float ) mainMenuWidth ), ( ( float ) contactHeight ) ), "Contact Us", "boldContactText" );
-			GUI.Box( new Rect( ( ( float ) horzPadding ), ( ( float ) (titleHeight * 1.5f) ), ( ( float ) (mainMenuWidth - horzPadding * 2) ), ( ( float ) contactHeight ) ), liststring, insideMode );
-			GUI.Box( new Rect( ( ( float ) horzPadding ), ( ( float ) (firstLineY + adjustY) ), ( ( float ) (mainMenuWidth - horzPadding * 2) ), ( ( float ) 1 ) ), string.Empty, "blueBoxSolid" );
-			GUI.Box( new Rect( ( ( float ) horzPadding ), ( ( float ) (directLineY + adjustY) ), ( ( float ) (mainMenuWidth - horzPadding * 2) ), ( ( float ) 1 ) ), string.Empty, "blueBoxSolid" );
-			GUI.Box( new Rect( ( ( float ) horzPadding ), ( ( float ) (followLineY + adjustY) ), ( ( float ) (mainMenuWidth - horzPadding * 2) ), ( ( float ) 1 ) ), string.Empty, "blueBoxSolid" );
-			GUI.Box( new Rect( ( ( float ) horzPadding ), ( ( float ) (lineHeight + adjustY) ), ( ( float ) (mainMenuWidth - horzPadding * 2) ), ( ( float ) 1 ) ), string.Empty, "blueBoxSolid" );
-			GUI.Box( new Rect( ( ( float ) horzPadding ), ( ( float ) (firstLineY + adjustY) ), ( ( float ) 1 ), ( ( float ) (lineHeight - firstLineY) ) ), string.Empty, "blueBoxSolid" );
-			GUI.Box( new Rect( ( ( float ) (horzPadding + firstY) ), ( ( float ) (firstLineY + adjustY) ), ( ( float ) 1 ), ( ( float ) (lineHeight - firstLineY) ) ), string.Empty, "blueBoxSolid" );
-			GUI.Box( new Rect( ( ( float ) (mainMenuWidth - horzPadding) ), ( ( float ) (firstLineY + adjustY) ), ( ( float ) 1 ), ( ( float ) (lineHeight - firstLineY) ) ), string.Empty, "blueBoxSolid" );
-			if ( GUI.Button( new Rect( ( ( float ) (horzPadding + vertPadding) ), ( ( float ) (firstLineY + vertPadding + adjustY) ), ( ( float ) squareWidth ), ( ( float ) squareHeight ) ), ( Texture ) Resources.Load( "contact/" + baseMenu + "/customer_service" + darkMenu ), "noBG" ) || GUI.Button( new Rect( ( ( float ) horzPadding ), ( ( float ) (firstLineY + adjustY) ), ( ( float ) (squareWidth + vertPadding * 2) ), ( ( float ) (squareHeight + vertPadding * 2) ) ), string.Empty, "noBG" ) )
+			contactRect = new Rect( 0 + finalWidth, Screen.height - bottomBarHeight - contactHeight, mainMenuWidth, contactHeight );
+			closeButtonRect = new Rect( contactRect.width - 56, 2.5f, 42, 25 );
+			GUI.Box( new Rect( 0, 0, mainMenuWidth, contactLabelHeight ), "Contact Us", titleStyle );
+			GUI.Box( new Rect( 0, contactLabelHeight, mainMenuWidth, contactHeight - contactLabelHeight ), string.Empty, "contactBG" );
+			GUI.Box( new Rect( 0, titleHeight, mainMenuWidth, contactHeight ), string.Empty, "definitionText" );
+			GUI.Box( new Rect( horzPadding, titleHeight, mainMenuWidth, contactHeight ), "Contact Us", "boldContactText" );
+			GUI.Box( new Rect( horzPadding, titleHeight * 1.5f, mainMenuWidth - horzPadding * 2, contactHeight ), liststring, insideMode );
+			GUI.Box( new Rect( horzPadding, firstLineY + adjustY, mainMenuWidth - horzPadding * 2, 1 ), string.Empty, "blueBoxSolid" );
+			GUI.Box( new Rect( horzPadding, directLineY + adjustY, mainMenuWidth - horzPadding * 2, 1 ), string.Empty, "blueBoxSolid" );
+			GUI.Box( new Rect( horzPadding, followLineY + adjustY, mainMenuWidth - horzPadding * 2, 1 ), string.Empty, "blueBoxSolid" );
+			GUI.Box( new Rect( horzPadding, lineHeight + adjustY, mainMenuWidth - horzPadding * 2, 1 ), string.Empty, "blueBoxSolid" );
+			GUI.Box( new Rect( horzPadding, firstLineY + adjustY, 1, lineHeight - firstLineY ), string.Empty, "blueBoxSolid" );
+			GUI.Box( new Rect( horzPadding + firstY, firstLineY + adjustY, 1, lineHeight - firstLineY ), string.Empty, "blueBoxSolid" );
+			GUI.Box( new Rect( mainMenuWidth - horzPadding, firstLineY + adjustY, 1, lineHeight - firstLineY ), string.Empty, "blueBoxSolid" );
+			if ( GUI.Button( new Rect( horzPadding + vertPadding, firstLineY + vertPadding + adjustY, squareWidth, squareHeight ), ( Texture ) Resources.Load( "contact/" + baseMenu + "/customer_service" + darkMenu ), "noBG" ) || GUI.Button( new Rect( horzPadding, firstLineY + adjustY, squareWidth + vertPadding * 2, squareHeight + vertPadding * 2 ), string.Empty, "noBG" ) )
 			{
 				Application.OpenURL("http://support.anatomyapp.example");
 			}
-			GUI.Box( new Rect( ( ( float ) (horzPadding + vertPadding + firstY) ), ( ( float ) (firstLineY + vertPadding3 + adjustY) ), ( ( float ) mainMenuWidth ), ( ( float ) contactHeight ) ), "Customer Service", "boldContactText" );
-			GUI.Box( new Rect( ( ( float ) (horzPadding + vertPadding + firstY) ), ( ( float ) (firstLineY + labelYPadding + adjustY) ), ( ( float ) mainMenuWidth ), ( ( float ) contactHeight ) ), "Contact Customer Service with a question, problem, compliment or suggestion.", insideMode );
-			if ( GUI.Button( new Rect( ( ( float ) (horzPadding + vertPadding) ), ( ( float ) (directLineY + vertPadding + adjustY) ), ( ( float ) squareWidth ), ( ( float ) squareHeight ) ), ( Texture ) Resources.Load( "contact/" + baseMenu + "/sign_up" + darkMenu ), "noBG" ) || GUI.Button( new Rect( ( ( float ) horzPadding ), ( ( float ) (directLineY + adjustY) ), ( ( float ) (squareWidth + vertPadding * 2) ), ( ( float ) (squareHeight + vertPadding * 2) ) ), string.Empty, "noBG" ) )
+			GUI.Box( new Rect( horzPadding + vertPadding + firstY, firstLineY + vertPadding3 + adjustY, mainMenuWidth, contactHeight ), "Customer Service", "boldContactText" );
+			GUI.Box( new Rect( horzPadding + vertPadding + firstY, firstLineY + labelYPadding + adjustY, mainMenuWidth, contactHeight ), "Contact Customer Service with a question, problem, compliment or suggestion.", insideMode );
+			if ( GUI.Button( new Rect( horzPadding + vertPadding, directLineY + vertPadding + adjustY, squareWidth, squareHeight ), ( Texture ) Resources.Load( "contact/" + baseMenu + "/sign_up" + darkMenu ), "noBG" ) || GUI.Button( new Rect( horzPadding, directLineY + adjustY, squareWidth + vertPadding * 2, squareHeight + vertPadding * 2 ), string.Empty, "noBG" ) )
 			{
 				Application.OpenURL("http://www.anatomyapp.example/newslettersignup");
 			}
-			GUI.Box( new Rect( ( ( float ) (horzPadding + vertPadding + firstY) ), ( ( float ) (directLineY + vertPadding3 + adjustY) ), ( ( float ) mainMenuWidth ), ( ( float ) contactHeight ) ), "Sign Up", "boldContactText" );
-			GUI.Box( new Rect( ( ( float ) (horzPadding + vertPadding + firstY) ), ( ( float ) (directLineY + labelYPadding + adjustY) ), ( ( float ) mainMenuWidth ), ( ( float ) contactHeight ) ), "Sign up for our newsletter. Get information about product updates and special offers.", insideMode );
-			if ( GUI.Button( new Rect( ( ( float ) (horzPadding + vertPadding) ), ( ( float ) (followLineY + vertPadding + adjustY) ), ( ( float ) squareWidth ), ( ( float ) squareHeight ) ), ( Texture ) Resources.Load( "contact/" + baseMenu + "/facebook" + darkMenu ), "noBG" ) || GUI.Button( new Rect( ( ( float ) horzPadding ), ( ( float ) (followLineY + vertPadding - 12 + adjustY) ), ( ( float ) (squareWidth + vertPadding * 2) ), ( ( float ) (squareHeight + vertPadding2) ) ), string.Empty, "noBG" ) )
+			GUI.Box( new Rect( horzPadding + vertPadding + firstY, directLineY + vertPadding3 + adjustY, mainMenuWidth, contactHeight ), "Sign Up", "boldContactText" );
+			GUI.Box( new Rect( horzPadding + vertPadding + firstY, directLineY + labelYPadding + adjustY, mainMenuWidth, contactHeight ), "Sign up for our newsletter. Get information about product updates and special offers.", insideMode );
+			if ( GUI.Button( new Rect( horzPadding + vertPadding, followLineY + vertPadding + adjustY, squareWidth, squareHeight ), ( Texture ) Resources.Load( "contact/" + baseMenu + "/facebook" + darkMenu ), "noBG" ) || GUI.Button( new Rect( horzPadding, followLineY + vertPadding - 12 + adjustY, squareWidth + vertPadding * 2, squareHeight + vertPadding2 ), string.Empty, "noBG" ) )
 			{
 				Application.OpenURL("http://www.facebook.com/anatomyapp");
 			}
-			if ( GUI.Button( new Rect( ( ( float ) (horzPadding + vertPadding) ), ( ( float ) (followLineY + squareHeight + vertPadding + adjustY + 5) ), ( ( float ) squareWidth ), ( ( float ) squareHeight ) ), ( Texture ) Resources.Load( "contact/" + baseMenu + "/twitter" + darkMenu ), "noBG" ) || GUI.Button( new Rect( ( ( float ) horzPadding ), ( ( float ) (followLineY + squareHeight + vertPadding + adjustY + 3) ), ( ( float ) (squareWidth + vertPadding * 2) ), ( ( float ) (squareHeight + 5) ) ), string.Empty, "noBG" ) )
+			if ( GUI.Button( new Rect( horzPadding + vertPadding, followLineY + squareHeight + vertPadding + adjustY + 5, squareWidth, squareHeight ), ( Texture ) Resources.Load( "contact/" + baseMenu + "/twitter" + darkMenu ), "noBG" ) || GUI.Button( new Rect( horzPadding, followLineY + squareHeight + vertPadding + adjustY + 3, squareWidth + vertPadding * 2, squareHeight + 5 ), string.Empty, "noBG" ) )
 			{
 			    Application.OpenURL("https://twitter.com/intent/follow?original_referer=http%3A%2F%2Fwww.anatomyapp.example%2F&region=follow_link&screen_name=anatomyapp&source=followbutton&variant=2.0");
 			}
-			if ( GUI.Button( new Rect( ( ( float ) (horzPadding + vertPadding) ), ( ( float ) (followLineY + squareHeight * 2 + vertPadding + adjustY + 10) ), ( ( float ) squareWidth ), ( ( float ) squareHeight ) ), ( Texture ) Resources.Load( "contact/" + baseMenu + "/tumblr" + darkMenu ), "noBG" ) || GUI.Button( new Rect( ( ( float ) horzPadding ), ( ( float ) (followLineY + squareHeight * 2 + vertPadding + adjustY + 8) ), ( ( float ) (squareWidth + vertPadding * 2) ), ( ( float ) (squareHeight + 5) ) ), string.Empty, "noBG" ) )
+			if ( GUI.Button( new Rect( horzPadding + vertPadding, followLineY + squareHeight * 2 + vertPadding + adjustY + 10, squareWidth, squareHeight ), ( Texture ) Resources.Load( "contact/" + baseMenu + "/tumblr" + darkMenu ), "noBG" ) || GUI.Button( new Rect( horzPadding, followLineY + squareHeight * 2 + vertPadding + adjustY + 8, squareWidth + vertPadding * 2, squareHeight + 5 ), string.Empty, "noBG" ) )
 			{
 				Application.OpenURL("http://anatomyapp.tumblr.com/");
 			}
-			if ( GUI.Button( new Rect( ( ( float ) (horzPadding + vertPadding) ), ( ( float ) (followLineY + squareHeight * 3 + vertPadding + adjustY + 15) ), ( ( float ) squareWidth ), ( ( float ) squareHeight ) ), ( Texture ) Resources.Load( "contact/" + baseMenu + "/quabevo" + darkMenu ), "noBG" ) || GUI.Button( new Rect( ( ( float ) horzPadding ), ( ( float ) (followLineY + squareHeight * 3 + vertPadding + adjustY + 13) ), ( ( float ) (squareWidth + vertPadding * 2) ), ( ( float ) (squareHeight + vertPadding2) ) ), string.Empty, "noBG" ) )
+			if ( GUI.Button( new Rect( horzPadding + vertPadding, followLineY + squareHeight * 3 + vertPadding + adjustY + 15, squareWidth, squareHeight ), ( Texture ) Resources.Load( "contact/" + baseMenu + "/quabevo" + darkMenu ), "noBG" ) || GUI.Button( new Rect( horzPadding, followLineY + squareHeight * 3 + vertPadding + adjustY + 13, squareWidth + vertPadding * 2, squareHeight + vertPadding2 ), string.Empty, "noBG" ) )
 			{
 				Application.OpenURL("http://www.anatomyapp.example/");
 			}
-			GUI.Box( new Rect( ( ( float ) (horzPadding + vertPadding + firstY) ), ( ( float ) (followLineY + vertPadding3 + adjustY + 47) ), ( ( float ) mainMenuWidth ), ( ( float ) contactHeight ) ), "Join Us", "boldContactText" );
-			GUI.Box( new Rect( ( ( float ) (horzPadding + vertPadding + firstY) ), ( ( float ) (followLineY + labelYPadding + adjustY + 47) ), ( ( float ) mainMenuWidth ), ( ( float ) contactHeight ) ), "Keep up with us online.", insideMode );
-			if ( GUI.Button( new Rect( ( ( float ) (horzPadding + vertPadding + firstY) ), ( ( float ) (followLineY + labelYPadding + 22 + adjustY + 47) ), ( ( float ) mainMenuWidth ), ( ( float ) contactHeight ) ), "http://www.youtube.com/anatomyapp", "blueContactText" ) || GUI.Button( new Rect( ( ( float ) (horzPadding + vertPadding + firstY) ), ( ( float ) (followLineY + labelYPadding + 22 + adjustY + 47) ), ( ( float ) mainMenuWidth ), ( ( float ) contactHeight ) ), string.Empty, "noBG" ) )
+			GUI.Box( new Rect( horzPadding + vertPadding + firstY, followLineY + vertPadding3 + adjustY + 47, mainMenuWidth, contactHeight ), "Join Us", "boldContactText" );
+			GUI.Box( new Rect( horzPadding + vertPadding + firstY, followLineY + labelYPadding + adjustY + 47, mainMenuWidth, contactHeight ), "Keep up with us online.", insideMode );
+			if ( GUI.Button( new Rect( horzPadding + vertPadding + firstY, followLineY + labelYPadding + 22 + adjustY + 47, mainMenuWidth, contactHeight ), "http://www.youtube.com/anatomyapp", "blueContactText" ) || GUI.Button( new Rect( horzPadding + vertPadding + firstY, followLineY + labelYPadding + 22 + adjustY + 47, mainMenuWidth, contactHeight ), string.Empty, "noBG" ) )
 			{
 				Application.OpenURL("http://www.youtube.com/anatomyapp");
 			}
@@ -394,6 +394,6 @@ public partial class guiMenu : MonoBehaviour
 		
 		public virtual  void  displayGradientBackground()
 		{
-			GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height),(Texture)Resources.Load("textures/Gradient"));
+			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height),(Texture)Resources.Load("textures/Gradient"));
 		}
     }

@@ -24,9 +24,9 @@ string[] locationVal = new string[] {"0", "5", "10", "59", "59", "69", "96", "96
 float atozInc = (Screen.height - topBarHeight - 28f - bottomBarHeight) / 26f;
 for (int qq = 0; qq < alpha.Length; qq++)
 {
-if (GUI.Button(new Rect(Screen.width - 31 + 5, topBarHeight + (atozInc - atozW) / 2 + 28 + qq * atozInc, atozW, atozW), (string) alpha[qq], "AlphabetButton") || GUI.Button(new Rect(Screen.width - indexW - indexW / 7 + indexW / 2 - atozW / 2 - indexW / 3, topBarHeight + 28 + qq * atozInc - 4, indexW + indexW / 5, 28), "", "noBG"))
+if (GUI.Button(new Rect(Screen.width - 31 + 5, topBarHeight + (atozInc - atozW) / 2 + 28 + qq * atozInc, atozW, atozW), alpha[qq], "AlphabetButton") || GUI.Button(new Rect(Screen.width - indexW - indexW / 7 + indexW / 2 - atozW / 2 - indexW / 3, topBarHeight + 28 + qq * atozInc - 4, indexW + indexW / 5, 28), "", "noBG"))
 {
-indexScrollPosition.y = 0 + 35f * UnityScript.Lang.UnityBuiltins.parseFloat((string) locationVal[qq]);
+indexScrollPosition.y = 0 + 35f * UnityScript.Lang.UnityBuiltins.parseFloat(locationVal[qq]);
 }
 }
 Rect scrollRect = new Rect(0, 70, Screen.width - 46, Screen.height - 70 - bottomBarHeight);
@@ -38,7 +38,7 @@ float currentY = 15;
 float indexSpacing = 35;
 for (int k = 0; k < index.Count; k++)
 {
-indexAsset entry = (indexAsset) index[k];
+indexAsset entry = index[k];
 float currentX = subCat;
 string currentStyle = "IndexText";
 if (!entry.isParent)
@@ -85,7 +85,7 @@ if (a_type == "movie") {
 string galleryName = string.Empty;
 foreach (galleryAsset tempAsset_loopVariable in galleryMovies)
 {
-asset = (galleryAsset) tempAsset_loopVariable;
+asset = tempAsset_loopVariable;
 if (entry.target == asset.file && !foundAsset)
 {
 galleryName = asset.fullName;
@@ -107,7 +107,7 @@ else if (a_type == "image") {
 					galleryAsset foundImg = null;
 					foreach (galleryAsset tempAsset_loopVariable in galleryImages)
 					{
-						asset = (galleryAsset) tempAsset_loopVariable;
+						asset = tempAsset_loopVariable;
 						if (asset.shortName.IndexOf(entry.target) >= 0 && !foundAsset)
 						{
 							foundImg = asset;
@@ -305,7 +305,7 @@ else
 Transform child;
 foreach (Transform child_loopVariable in obj.transform)
 {
-child = (Transform) child_loopVariable;
+child = child_loopVariable;
 enableRenderersOnObject(val, child.gameObject);
 }
 }
@@ -316,7 +316,7 @@ public virtual quickviewsObject getQVWithName(List<quickviewsObject> views, stri
 quickviewsObject tempView;
 foreach (quickviewsObject tempView_loopVariable in views)
 {
-tempView = (quickviewsObject) tempView_loopVariable;
+tempView = tempView_loopVariable;
 if (tempView.shortName == target)
 {
 return tempView;

@@ -178,7 +178,7 @@ public partial class guiMenu : MonoBehaviour
 			String reference1 = reference.shortName;
 			if (reference.shortName == "Osteoporosis" && Screen.height < 768)
 				reference1 = "Osteo- porosis";
-			if (GUI.Button(new Rect(currLocX, currLocY, imageWidth, imageHeight), new GUIContent(reference1, (Texture2D)(Resources.Load(currFile) as Texture2D)), "quickviewsThumbDark"))
+			if (GUI.Button(new Rect(currLocX, currLocY, imageWidth, imageHeight), new GUIContent(reference1, Resources.Load(currFile) as Texture2D), "quickviewsThumbDark"))
 				if(reference.file == "action")
 				{
 					quickviewsObject tempQuickviewData = null;
@@ -296,11 +296,11 @@ public partial class guiMenu : MonoBehaviour
 			reference = galleryImages[currImage];
 			currFile = reference.file;
 
-			if (GUI.Button(new Rect(currLocX, currLocY, imageWidth, imageHeight), new GUIContent(reference.shortName, (Texture2D)(Resources.Load("gallery_icons/" + currFile) as Texture2D)), "quickviewsThumbDark"))
+			if (GUI.Button(new Rect(currLocX, currLocY, imageWidth, imageHeight), new GUIContent(reference.shortName, Resources.Load("gallery_icons/" + currFile) as Texture2D), "quickviewsThumbDark"))
 			{
 				leaveGalleryScreen();
 				imageFlag = true; imageName = reference.fullName; imageText = reference.text;
-				imageTex = (Texture2D)(Resources.Load("images/" + reference.file) as Texture2D);
+				imageTex = Resources.Load("images/" + reference.file) as Texture2D;
 			}
 
 			currLocX += locX2 + imageWidth;
@@ -388,8 +388,8 @@ public partial class guiMenu : MonoBehaviour
 		float posIncrement = ((Screen.height - topBarHeight - 28f) - bottomBarHeight) / 26; //~26 letters in the alphabet
 		for(int c = 0; c < alphabet.Length; c++)
 		{
-			if(GUI.Button(new Rect(Screen.width - 31 + 5, topBarHeight + (posIncrement - 16) / 2 + 28 + c * posIncrement, 16, 16), (string)alphabet[c], "AlphabetButton") || GUI.Button(new Rect(Screen.width - 43 + 5, topBarHeight + 28 + c * posIncrement - 4, 38, 28), string.Empty, "noBG"))
-				boneScrollPosition.y = (0 + 120 * float.Parse((string)positions[c]));
+			if(GUI.Button(new Rect(Screen.width - 31 + 5, topBarHeight + (posIncrement - 16) / 2 + 28 + c * posIncrement, 16, 16), alphabet[c], "AlphabetButton") || GUI.Button(new Rect(Screen.width - 43 + 5, topBarHeight + 28 + c * posIncrement - 4, 38, 28), string.Empty, "noBG"))
+				boneScrollPosition.y = (0 + 120 * float.Parse(positions[c]));
 		}
 
 		// BONE SCROLL AREA
@@ -400,7 +400,7 @@ public partial class guiMenu : MonoBehaviour
 		{
 			if(locY * (i + 1) >= boneScrollPosition.y && locY * i <= boneScrollPosition.y + (Screen.height - 70 - bottomBarHeight))
 			{
-				BoneDataObject reference = studyByBoneList[i] as BoneDataObject;
+				BoneDataObject reference = studyByBoneList[i];
 				
 				String file = string.Empty;
 				quickviewsObject tempViewData = null;
@@ -438,7 +438,7 @@ public partial class guiMenu : MonoBehaviour
 					}
 					tempName = tempViewData.shortName;
 					
-					if(GUI.Button(new Rect(locX + (locX - bsize) / 2, (locY * i + (locY - bh) / 2), bsize, bh), new GUIContent(tempName, (Texture2D)(Resources.Load(file) as Texture2D)), "quickviewsThumbDark"))
+					if(GUI.Button(new Rect(locX + (locX - bsize) / 2, (locY * i + (locY - bh) / 2), bsize, bh), new GUIContent(tempName, Resources.Load(file) as Texture2D), "quickviewsThumbDark"))
 						selectedQuickview = tempViewData;
 				}
 				
@@ -468,7 +468,7 @@ public partial class guiMenu : MonoBehaviour
 					}
 					tempName = tempViewData.shortName;
 					
-					if(GUI.Button(new Rect(locX + locX + (locX - bsize) / 2, (locY * i + (locY - bh) / 2), bsize, bh), new GUIContent(tempName, (Texture2D)(Resources.Load(file) as Texture2D)), "quickviewsThumbDark"))
+					if(GUI.Button(new Rect(locX + locX + (locX - bsize) / 2, (locY * i + (locY - bh) / 2), bsize, bh), new GUIContent(tempName, Resources.Load(file) as Texture2D), "quickviewsThumbDark"))
 						selectedQuickview = tempViewData;
 				}
 				
@@ -498,7 +498,7 @@ public partial class guiMenu : MonoBehaviour
 					}
 					tempName = tempViewData.shortName;
 					
-					if(GUI.Button(new Rect(locX * 3 + (locX - bsize) / 2, (locY * i + (locY - bh) / 2), bsize, bh), new GUIContent(tempName, (Texture2D)(Resources.Load(file) as Texture2D)), "quickviewsThumbDark"))
+					if(GUI.Button(new Rect(locX * 3 + (locX - bsize) / 2, (locY * i + (locY - bh) / 2), bsize, bh), new GUIContent(tempName, Resources.Load(file) as Texture2D), "quickviewsThumbDark"))
 						selectedQuickview = tempViewData;
 				}
 				if(selectedQuickview != null)

@@ -206,7 +206,7 @@ public partial class guiMenu : MonoBehaviour
         }
 
         float yPos = pos.y;
-        float width = 72 * Mathf.Min(768.0f, (float)Screen.height) / standardHeight;
+        float width = 72 * Mathf.Min(768.0f, Screen.height) / standardHeight;
 		if(showSearchResults || storeFlag || contactFlag || helpFlag || tipShowing) GUI.enabled = false;
 
         int num = 0;
@@ -307,7 +307,7 @@ public partial class guiMenu : MonoBehaviour
 				if(quickviewLabel == "Radioulnar" && Screen.height<720) quickviewLabel = "Radio- ulnar";
 			}
 
-            if (GUI.Button(new Rect(pos.x, yPos, width, (100 * Mathf.Min(768.0f, (float)Screen.height) / standardHeight)), new GUIContent(quickviewLabel, (Texture)Resources.Load(texName)), "linkThumb"))
+            if (GUI.Button(new Rect(pos.x, yPos, width, (100 * Mathf.Min(768.0f, Screen.height) / standardHeight)), new GUIContent(quickviewLabel, (Texture)Resources.Load(texName)), "linkThumb"))
             {
                 bool onlyUIButton = true;
                 Vector2 mousePosition = (Vector2)Input.mousePosition;
@@ -425,7 +425,7 @@ public partial class guiMenu : MonoBehaviour
                 }
 
             }
-            yPos += 110 * Mathf.Min(768.0f, (float)Screen.height) / standardHeight;
+            yPos += 110 * Mathf.Min(768.0f, Screen.height) / standardHeight;
         }
 
         if (showSearchResults || moreFlag || storeFlag || contactFlag || helpFlag || tipShowing || definitionFlag || landmarkFlag || infoFlag) GUI.enabled = true;

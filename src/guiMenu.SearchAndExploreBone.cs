@@ -97,7 +97,7 @@ public partial class guiMenu
 	{
 		GameObject gam = null;
 		if(selectionFunctionsReference.selectedObjects[0].GetType() == typeof(GameObject))
-			gam = (GameObject)selectionFunctionsReference.selectedObjects[0];
+			gam = selectionFunctionsReference.selectedObjects[0];
 		else if((((object)selectionFunctionsReference.selectedObjects[0]) as Transform).gameObject != null)
 			gam = (((object)selectionFunctionsReference.selectedObjects[0]) as Transform).gameObject;
 

@@ -376,7 +376,7 @@ public partial class guiMenu : MonoBehaviour {
 		if(Input.touchCount == 1)
 			pos = (Vector3)Input.touches[0].position;
 		else
-			pos = (Vector3)Input.mousePosition;
+			pos = Input.mousePosition;
 
 		if((onIndexScreen || onBoneScreen)) {
 			if(pos.x > 30 && pos.y >= bottomBarHeight && pos.y <= Screen.height - 134) {
@@ -414,7 +414,7 @@ public partial class guiMenu : MonoBehaviour {
 		if(Input.touchCount >= 1)
 			pos = (Vector3)Input.touches[0].position;
 		else
-			pos = (Vector3)Input.mousePosition;
+			pos = Input.mousePosition;
 		if(helpFlag && pos.x >= helpRect.x && pos.x <= helpRect.x + helpRect.width &&
 		   pos.y <= bottomBarRect.height + helpRect.height) {
 			return true;
@@ -438,7 +438,7 @@ public partial class guiMenu : MonoBehaviour {
 			if(Input.touchCount == 1)
 				pos = (Vector3)Input.touches[0].position;
 			else
-				pos = (Vector3)Input.mousePosition;
+				pos = Input.mousePosition;
 
 			pos.y = Screen.height - pos.y;
 

@@ -212,7 +212,7 @@ public partial class guiMenu : MonoBehaviour
 		int thumbHeight = 100;
 		int leftMargin = 32;
 		int thumbSpace = 10;
-		int wdth = (int)((Screen.width-(leftMargin*2)-16 - (thumbWidth*thumbSpace))/thumbSpace);
+		int wdth = (Screen.width - (leftMargin * 2) - 16 - (thumbWidth * thumbSpace)) / thumbSpace;
 		int halfWdth = wdth/2;
 		
 		//----------
@@ -224,7 +224,7 @@ public partial class guiMenu : MonoBehaviour
 		var top = (scrollBarRegion- 28 - thumbHeight - 10)/2; //28(label) + 10(space) = 38 offset from ends for th top and bottom
 		
 		//scroll bar separators
-		GUI.DrawTexture(new Rect(0, (int)topBarHeight, Screen.width, 28), (Texture) Resources.Load("textures/greybar"));
+		GUI.DrawTexture(new Rect(0, topBarHeight, Screen.width, 28), (Texture) Resources.Load("textures/greybar"));
 		GUI.DrawTexture(new Rect(0, (int) (topBarHeight + scrollBarRegion), Screen.width, 28), (Texture) Resources.Load("textures/greybar"));
 		GUI.DrawTexture(new Rect(0, (int) (topBarHeight + scrollBarRegion*2), Screen.width, 28), (Texture) Resources.Load("textures/greybar"));
 
@@ -259,14 +259,14 @@ public partial class guiMenu : MonoBehaviour
 		for(var j = jLower; j < jUpper; j++)
 		{
 			//Check for current quiz
-			Quiz currentQuiz = refMan.quizManager().quizviews[j] as Quiz; 
+			Quiz currentQuiz = refMan.quizManager().quizviews[j]; 
 			
 			if(GUI.Button(new Rect(xOrigLoc,5,thumbWidth,thumbHeight), new GUIContent(currentQuiz.shortName, Resources.Load("quickviews/standard/quiz_thumb_" + ((j + 1  >= 10) ? "" : "0") + (j + 1)) as Texture2D), "quickviewsThumbDark"))
 			{
 				showGradientBackground = false;
 				hasQuizBeenChosen = true;
 				
-				refMan.quizManager().startQuiz(refMan.quizManager().quizviews[j] as Quiz);
+				refMan.quizManager().startQuiz(refMan.quizManager().quizviews[j]);
 				reposition(true);
 			}
 			
@@ -283,14 +283,14 @@ public partial class guiMenu : MonoBehaviour
 		for(var r = jLowerTwo; r < jUpperTwo; r++)
 		{
 			//Check for current quiz
-			Quiz currentQuiz = refMan.quizManager().quizviews[r] as Quiz; 
+			Quiz currentQuiz = refMan.quizManager().quizviews[r]; 
 			
 			if(GUI.Button(new Rect(xOrigLoc,5,thumbWidth,thumbHeight), new GUIContent(currentQuiz.shortName, Resources.Load("quickviews/standard/quiz_thumb_" + ((r + 1  >= 10) ? "" : "0") + (r + 1)) as Texture2D), "quickviewsThumbDark"))
 			{
 				showGradientBackground = false;
 				hasQuizBeenChosen = true;
 				
-				refMan.quizManager().startQuiz(refMan.quizManager().quizviews[r] as Quiz);
+				refMan.quizManager().startQuiz(refMan.quizManager().quizviews[r]);
 				reposition(true);
 				
 			}
@@ -308,14 +308,14 @@ public partial class guiMenu : MonoBehaviour
 		for(var k = jLowerThree; k < jUpperThree; k++)
 		{
 			//Check for current quiz
-			Quiz currentQuiz = refMan.quizManager().quizviews[k] as Quiz; 
+			Quiz currentQuiz = refMan.quizManager().quizviews[k]; 
 			
 			if(GUI.Button(new Rect(xOrigLoc,5,thumbWidth,thumbHeight), new GUIContent(currentQuiz.shortName, Resources.Load("quickviews/standard/quiz_thumb_" + ((k + 1  >= 10) ? "" : "0") + (k + 1)) as Texture2D), "quickviewsThumbDark"))
 			{
 				showGradientBackground = false;
 				hasQuizBeenChosen = true;
 				
-				refMan.quizManager().startQuiz(refMan.quizManager().quizviews[k] as Quiz);
+				refMan.quizManager().startQuiz(refMan.quizManager().quizviews[k]);
 				reposition(true);
 			}
 			
@@ -462,24 +462,24 @@ public partial class guiMenu : MonoBehaviour
 			if(counter < customViewsCopy.Count)
 			{
 				//Create a container for the image and assign it; 
-				if((customViewsCopy[counter] as CustomView).thumb != null) tempImageHolder = (customViewsCopy[counter] as CustomView).thumb;
+				if(customViewsCopy[counter].thumb != null) tempImageHolder = customViewsCopy[counter].thumb;
 				else tempImageHolder = Resources.Load(loadPath) as Texture2D;
 				
 				// This button is for loading scene view 
 				if(!editScreensMode)
 				{
-					if(GUI.Button(new Rect(k,i,thumbWidth,thumbHeight), new GUIContent((customViewsCopy[counter] as CustomView).name, tempImageHolder), "quickviewsThumbDark")&& !touchingHelp())
+					if(GUI.Button(new Rect(k,i,thumbWidth,thumbHeight), new GUIContent(customViewsCopy[counter].name, tempImageHolder), "quickviewsThumbDark")&& !touchingHelp())
 					{
 						addedGenderTime = Time.time;
 						quickviewsScale = 850;
 						isExceptionView = false;
-						quickviewsTimeline = (customViewsCopy[counter] as CustomView).timeline;
+						quickviewsTimeline = customViewsCopy[counter].timeline;
 						
 						timelineManagerFunctionsReference.StartCoroutine(timelineManagerFunctionsReference.initTimeline(quickviewsTimeline));
 						
 						lastQuickviewsSelection = quickviewsSelection;
 						
-						quickviewsFullName = (customViewsCopy[counter] as CustomView).name;
+						quickviewsFullName = customViewsCopy[counter].name;
 						quickviewsSelection = "";
 						showLogo = true;
 						
@@ -490,17 +490,17 @@ public partial class guiMenu : MonoBehaviour
 						
 						_showGradientBackground = false;
 
-						referenceManager.textureSwapper().swapMaps((customViewsCopy[counter] as CustomView).landmarksOn);	
+						referenceManager.textureSwapper().swapMaps(customViewsCopy[counter].landmarksOn);	
 						
 						// added for loading navimage refactoring
-						if((customViewsCopy[counter] as CustomView).selected!=""){
+						if(customViewsCopy[counter].selected!=""){
 							referenceManager.visibilityFunctions().isOnlyOneObjectVisible = true;
-							selectionFunctionsReference.selectObject (GameObject.Find ((customViewsCopy[counter] as CustomView).selected), false);
+							selectionFunctionsReference.selectObject (GameObject.Find (customViewsCopy[counter].selected), false);
 						}
 						resetBread = 2;
 					}
 				}
-				else GUI.Box(new Rect(k,i,thumbWidth,thumbHeight), new GUIContent((customViewsCopy[counter] as CustomView).name, tempImageHolder), "quickviewsThumbDark");
+				else GUI.Box(new Rect(k,i,thumbWidth,thumbHeight), new GUIContent(customViewsCopy[counter].name, tempImageHolder), "quickviewsThumbDark");
 				
 				//If edit is checked then show a minus button for each thumb with a textfield where you can rename the view. 
 				if(this.editScreensMode)
@@ -529,14 +529,14 @@ public partial class guiMenu : MonoBehaviour
 						style.focused.background = Resources.Load("textures/black") as Texture2D;
 					}
 					
-					this.viewNameString = (customViewsCopy[counter] as CustomView).name;
+					this.viewNameString = customViewsCopy[counter].name;
 					this.viewNameString = GUI.TextField(textRect, this.viewNameString, maxViewNameLength, style);
 					
-					if(this.viewNameString != (customViewsCopy[counter] as CustomView).name)
+					if(this.viewNameString != customViewsCopy[counter].name)
 					{						
-						if(this.renameScreensTarget != counter) this.previousNameString = (customViewsCopy[counter] as CustomView).name;
+						if(this.renameScreensTarget != counter) this.previousNameString = customViewsCopy[counter].name;
 
-						(customViewsCopy[counter] as CustomView).name = this.viewNameString;
+						customViewsCopy[counter].name = this.viewNameString;
 						this.needRename = true;
 						this.renameScreensTarget = counter;
 						this.renameArray[this.renameArray.length] = new renameObject(this.renameScreensTarget, this.viewNameString, this.previousNameString);

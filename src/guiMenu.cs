@@ -587,7 +587,7 @@ public partial class guiMenu : MonoBehaviour {
 		
 		if(obj.transform.renderer==null){
 			foreach(Transform child in obj.transform){
-				tempString+=determineAllMissingSounds(((Transform)child).gameObject);
+				tempString+=determineAllMissingSounds(child.gameObject);
 				}
 		}
 		

@@ -250,9 +250,9 @@ public class LoadingFunctions : MonoBehaviour{
             {
                 foreach (Material objMaterial in xmlOutput.renderer.materials)
                 {
-                    objMaterial.shader = (Shader)mainScriptReference.revealSecretShader;
+                    objMaterial.shader = mainScriptReference.revealSecretShader;
                     objMaterial.SetColor("_SecretColor", secretColor);
-                    objMaterial.shader = (Shader)mainScriptReference.transSecretShader;
+                    objMaterial.shader = mainScriptReference.transSecretShader;
                     objMaterial.SetColor("_OrigColor", objMaterial.color);
                     objMaterial.SetTexture("_OrigTex", objMaterial.mainTexture);
                     objMaterial.shader = (xmlFunctionsReference.shaderHash[objMaterial.name] as Shader);

@@ -128,12 +128,12 @@ public class GUIFunctions : MonoBehaviour
 			//for all selected
 			for(int i=0; i<selectionFunctionsReference.selectedObjects.Count; i++)
 			{
-				loadedObj = (GameObject)selectionFunctionsReference.selectedObjects[i];
+				loadedObj = selectionFunctionsReference.selectedObjects[i];
 				//for every exception
 				for(int j=0; j<mainScriptReference.exceptionObjects.Count; j++)
 				{	
 					//find list element
-					exceptionObj = (GameObject)mainScriptReference.exceptionObjects[j];
+					exceptionObj = mainScriptReference.exceptionObjects[j];
 					//get its parent
 					if(loadedObj.transform.parent == exceptionObj.transform)
 					{
@@ -147,7 +147,7 @@ public class GUIFunctions : MonoBehaviour
 				for(int j=0; j<mainScriptReference.exceptionObjectLists.Count; j++)
 				{
 					//find element
-					exceptionObjectList = (ExceptionList)mainScriptReference.exceptionObjectLists[j];
+					exceptionObjectList = mainScriptReference.exceptionObjectLists[j];
 					//for all nodes in the list
 					for(int k=0; k<exceptionObjectList.exceptions.Count; k++)
 					{
@@ -205,22 +205,22 @@ public class GUIFunctions : MonoBehaviour
 			foreach(Renderer r in mainScriptReference.allRenderers)
 			{
 				//if the color is the original one, the object belongs to other objects, so it should be hidden
-				emptyColor = ((Renderer)r).material.GetColor("_OrigColor");
-				emptyColor.a = ((Renderer)r).material.color.a;
-				if(((Renderer)r).material.color == emptyColor)
+				emptyColor = r.material.GetColor("_OrigColor");
+				emptyColor.a = r.material.color.a;
+				if(r.material.color == emptyColor)
 				{
-					if(((Renderer)r).enabled == true)
+					if(r.enabled == true)
 					{
 						//update visibility hash for timeline
-						timelineManagerFunctionsReference.visibilityHash[((Renderer)r).gameObject.transform.GetInstanceID()] = 2;
+						timelineManagerFunctionsReference.visibilityHash[r.gameObject.transform.GetInstanceID()] = 2;
 					}
-					((Renderer)r).enabled = false;
+					r.enabled = false;
 				}
 			}
 			
 			for(int i=0; i<selectionFunctionsReference.selectedObjects.Count; i++)
 			{
-				loadedObj = (GameObject)selectionFunctionsReference.selectedObjects[i];
+				loadedObj = selectionFunctionsReference.selectedObjects[i];
 				visibilityFunctionsReference.showObjectByID( String.Empty + loadedObj.transform.GetInstanceID());
 			}
 		}
@@ -243,77 +243,77 @@ public class GUIFunctions : MonoBehaviour
 		actualColor = new Color();
 		foreach(Renderer r in mainScriptReference.allRenderers)
 		{
-			actualColor = ((Renderer)r).material.GetColor("_OrigColor");
-			actualColor.a = ((Renderer)r).material.color.a;
-			((Renderer)r).enabled = true;
+			actualColor = r.material.GetColor("_OrigColor");
+			actualColor.a = r.material.color.a;
+			r.enabled = true;
 			
-			for(int j = 0; j < ((Renderer)r).materials.Length; j++)
+			for(int j = 0; j < r.materials.Length; j++)
 			{
-				((Renderer)r).materials[j].shader = (Shader)xmlFunctionsReference.shaderHash[((Renderer)r).materials[j].name];
-				setMaterialAlpha(((Renderer)r).materials[j], ((Renderer)r).material.GetColor("_OrigColor").a);
+				r.materials[j].shader = (Shader)xmlFunctionsReference.shaderHash[r.materials[j].name];
+				setMaterialAlpha(r.materials[j], r.material.GetColor("_OrigColor").a);
 				
 				if(referenceManager.animationMan().animationModeIsOn() == true)
 				{
-					if(referenceManager.selectionFunctions().highlightColor.r == ((Renderer)r).materials[j].color.r && 
-					   referenceManager.selectionFunctions().highlightColor.g == ((Renderer)r).materials[j].color.g &&
-					   referenceManager.selectionFunctions().highlightColor.b == ((Renderer)r).materials[j].color.b)
+					if(referenceManager.selectionFunctions().highlightColor.r == r.materials[j].color.r && 
+					   referenceManager.selectionFunctions().highlightColor.g == r.materials[j].color.g &&
+					   referenceManager.selectionFunctions().highlightColor.b == r.materials[j].color.b)
 					{
 						if(referenceManager.textureSwapper().usingAltTextures == true)
 						{
 							if(referenceManager.visibilityFunctions().isOnlyOneObjectVisible == true)
 							{
-								((Renderer)r).materials[j].SetColor("_Emission", referenceManager.selectionFunctions().emissiveChoppedColor);
+								r.materials[j].SetColor("_Emission", referenceManager.selectionFunctions().emissiveChoppedColor);
 							}
 							else
 							{
-								((Renderer)r).materials[j].SetColor("_Emission", referenceManager.selectionFunctions().emissiveLandmarkColor);
+								r.materials[j].SetColor("_Emission", referenceManager.selectionFunctions().emissiveLandmarkColor);
 							}
 						}
 						else
 						{
-							((Renderer)r).materials[j].SetColor("_Emission", referenceManager.selectionFunctions().emissiveHighlightColor);
+							r.materials[j].SetColor("_Emission", referenceManager.selectionFunctions().emissiveHighlightColor);
 						}
 					}
 					else
 					{
 						//turn emission off
-						((Renderer)r).materials[j].SetColor("_Emission", referenceManager.selectionFunctions().emissiveOffColor);
+						r.materials[j].SetColor("_Emission", referenceManager.selectionFunctions().emissiveOffColor);
 					}
 				}
 				else
 				{
 					//use proper emissive color for textures
 					//blue color, if selected
-					if(referenceManager.selectionFunctions().highlightColor.r == ((Renderer)r).materials[j].color.r && 
-					   referenceManager.selectionFunctions().highlightColor.g == ((Renderer)r).materials[j].color.g &&
-					   referenceManager.selectionFunctions().highlightColor.b == ((Renderer)r).materials[j].color.b)
+					if(referenceManager.selectionFunctions().highlightColor.r == r.materials[j].color.r && 
+					   referenceManager.selectionFunctions().highlightColor.g == r.materials[j].color.g &&
+					   referenceManager.selectionFunctions().highlightColor.b == r.materials[j].color.b)
 					{
 						if(referenceManager.textureSwapper().usingAltTextures == true)
 						{
 							if(referenceManager.visibilityFunctions().isOnlyOneObjectVisible == true)
 							{
-								((Renderer)r).materials[j].SetColor("_Emission", referenceManager.selectionFunctions().emissiveChoppedColor);
+								r.materials[j].SetColor("_Emission", referenceManager.selectionFunctions().emissiveChoppedColor);
 							}
 							else
 							{
-								((Renderer)r).materials[j].SetColor("_Emission", referenceManager.selectionFunctions().emissiveLandmarkColor);
+								r.materials[j].SetColor("_Emission", referenceManager.selectionFunctions().emissiveLandmarkColor);
 							}
 						}
 						else
 						{
-							((Renderer)r).materials[j].SetColor("_Emission", referenceManager.selectionFunctions().emissiveHighlightColor);
+							r.materials[j].SetColor("_Emission", referenceManager.selectionFunctions().emissiveHighlightColor);
 						}
 					}
 					else
 					{
 						//turn emission off
-						((Renderer)r).materials[j].SetColor("_Emission", referenceManager.selectionFunctions().emissiveOffColor);
+						r.materials[j].SetColor("_Emission", referenceManager.selectionFunctions().emissiveOffColor);
 					}
 				}
 			}
 			//update visibility hash for timeline
-			timelineManagerFunctionsReference.visibilityHash[((Renderer)r).gameObject.transform.GetInstanceID()] = 0;
-			((Renderer)r).transform.tag = "solidObject";
+			timelineManagerFunctionsReference.visibilityHash[r.gameObject.transform.GetInstanceID()] = 0;
+			r.transform.tag = "solidObject";
 		}
 		
 		//fix transparent parts
@@ -341,12 +341,12 @@ public class GUIFunctions : MonoBehaviour
 		//for all selected
 		for(int i=0; i<selectionFunctionsReference.selectedObjects.Count; i++)
 		{
-			loadedObj = (GameObject)selectionFunctionsReference.selectedObjects[i];
+			loadedObj = selectionFunctionsReference.selectedObjects[i];
 			//for every exception
 			for(int j=0; j<mainScriptReference.exceptionObjects.Count; j++)
 			{	
 				//find list element
-				exceptionObj = (GameObject)mainScriptReference.exceptionObjects[j];
+				exceptionObj = mainScriptReference.exceptionObjects[j];
 				//get its parent
 				if(loadedObj.transform.parent == exceptionObj.transform)
 				{
@@ -360,7 +360,7 @@ public class GUIFunctions : MonoBehaviour
 			for(int j=0; j<mainScriptReference.exceptionObjectLists.Count; j++)
 			{
 				//find element
-				exceptionObjectList = (ExceptionList)mainScriptReference.exceptionObjectLists[j];
+				exceptionObjectList = mainScriptReference.exceptionObjectLists[j];
 				//for all nodes in the list
 				for(int k=0; k<exceptionObjectList.exceptions.Count; k++)
 				{
@@ -394,18 +394,18 @@ public class GUIFunctions : MonoBehaviour
 		//for all renderers
 		foreach(Renderer r in mainScriptReference.allRenderers)
 		{
-			((Renderer)r).enabled = true;
+			r.enabled = true;
 			
 			//use shader hash to assign shaders
-			for(int j = 0; j < ((Renderer)r).materials.Length; j++)
+			for(int j = 0; j < r.materials.Length; j++)
 			{
-				((Renderer)r).materials[j].shader = (Shader)xmlFunctionsReference.shaderHash[((Renderer)r).materials[j].name];
-				setMaterialAlpha(((Renderer)r).materials[j], ((Renderer)r).material.GetColor("_OrigColor").a);
+				r.materials[j].shader = (Shader)xmlFunctionsReference.shaderHash[r.materials[j].name];
+				setMaterialAlpha(r.materials[j], r.material.GetColor("_OrigColor").a);
 			}
 			//update visibility hash for timeline
-			timelineManagerFunctionsReference.visibilityHash[((Renderer)r).gameObject.transform.GetInstanceID()] = 0;
+			timelineManagerFunctionsReference.visibilityHash[r.gameObject.transform.GetInstanceID()] = 0;
 
-			((Renderer)r).transform.tag = "solidObject";
+			r.transform.tag = "solidObject";
 		}
 		foreach(DictionaryEntry entry in loadingFunctionsReference.transparentHash)
 		{
@@ -498,7 +498,7 @@ public class GUIFunctions : MonoBehaviour
 		{
 			if(selectionFunctionsReference.selectedObjects[i].GetType() == typeof(GameObject))
 			{
-				loadedObj = (GameObject)selectionFunctionsReference.selectedObjects[i];
+				loadedObj = selectionFunctionsReference.selectedObjects[i];
 			} else if (((object)selectionFunctionsReference.selectedObjects[i] as Transform).gameObject != null)
 			{
 				loadedObj = ((object)selectionFunctionsReference.selectedObjects[i] as Transform).gameObject;
@@ -516,7 +516,7 @@ public class GUIFunctions : MonoBehaviour
 			for(int j=0; j<mainScriptReference.exceptionObjects.Count; j++)
 			{	
 				//find list element
-				exceptionObj = (GameObject)mainScriptReference.exceptionObjects[j];
+				exceptionObj = mainScriptReference.exceptionObjects[j];
 				//get its parent
 				if(loadedObj.transform.parent == exceptionObj.transform)
 				{
@@ -530,7 +530,7 @@ public class GUIFunctions : MonoBehaviour
 			for(int j=0; j<mainScriptReference.exceptionObjectLists.Count; j++)
 			{
 				//find element
-				exceptionObjectList = (ExceptionList)mainScriptReference.exceptionObjectLists[j];
+				exceptionObjectList = mainScriptReference.exceptionObjectLists[j];
 				//for all nodes in the list
 				for(int k=0; k<exceptionObjectList.exceptions.Count; k++)
 				{
@@ -564,7 +564,7 @@ public class GUIFunctions : MonoBehaviour
 		{
 			if(selectionFunctionsReference.selectedObjects[i].GetType() == typeof(GameObject))
 			{
-				loadedObj = (GameObject)selectionFunctionsReference.selectedObjects[i];
+				loadedObj = selectionFunctionsReference.selectedObjects[i];
 			} else if (((object)selectionFunctionsReference.selectedObjects[i] as Transform).gameObject != null)
 			{
 				loadedObj = ((object)selectionFunctionsReference.selectedObjects[i] as Transform).gameObject;
@@ -602,7 +602,7 @@ public class GUIFunctions : MonoBehaviour
 			for(int j=0; j<mainScriptReference.exceptionObjects.Count; j++)
 			{	
 				//find list element
-				exceptionObj = (GameObject)mainScriptReference.exceptionObjects[j];
+				exceptionObj = mainScriptReference.exceptionObjects[j];
 				//get its parent
 				if(loadedObj.transform.parent == exceptionObj.transform)
 				{
@@ -616,7 +616,7 @@ public class GUIFunctions : MonoBehaviour
 			for(int j=0; j<mainScriptReference.exceptionObjectLists.Count; j++)
 			{
 				//find element
-				exceptionObjectList = (ExceptionList)mainScriptReference.exceptionObjectLists[j];
+				exceptionObjectList = mainScriptReference.exceptionObjectLists[j];
 				//for all nodes in the list
 				for(int k=0; k<exceptionObjectList.exceptions.Count; k++)
 				{
@@ -650,7 +650,7 @@ public class GUIFunctions : MonoBehaviour
 		{
 			if(selectionFunctionsReference.selectedObjects[i].GetType() == typeof(GameObject))
 			{
-				loadedObj = (GameObject)selectionFunctionsReference.selectedObjects[i];
+				loadedObj = selectionFunctionsReference.selectedObjects[i];
 			}
 			else if (((object)selectionFunctionsReference.selectedObjects[i] as Transform).gameObject != null)
 			{
@@ -694,7 +694,7 @@ public class GUIFunctions : MonoBehaviour
 			for(int j=0; j<mainScriptReference.exceptionObjects.Count; j++)
 			{	
 				//find list element
-				exceptionObj = (GameObject)mainScriptReference.exceptionObjects[j];
+				exceptionObj = mainScriptReference.exceptionObjects[j];
 				//get its parent
 				if(loadedObj.transform.parent == exceptionObj.transform)
 				{
@@ -708,7 +708,7 @@ public class GUIFunctions : MonoBehaviour
 			for(int j=0; j<mainScriptReference.exceptionObjectLists.Count; j++)
 			{
 				//find element
-				exceptionObjectList = (ExceptionList)mainScriptReference.exceptionObjectLists[j];
+				exceptionObjectList = mainScriptReference.exceptionObjectLists[j];
 				//for all nodes in the list
 				for(int k=0; k<exceptionObjectList.exceptions.Count; k++)
 				{
@@ -742,7 +742,7 @@ public class GUIFunctions : MonoBehaviour
 		{
 			if(selectionFunctionsReference.selectedObjects[i].GetType() == typeof(GameObject))
 			{
-				loadedObj = (GameObject)selectionFunctionsReference.selectedObjects[i];
+				loadedObj = selectionFunctionsReference.selectedObjects[i];
 			}
 			else if (((object)selectionFunctionsReference.selectedObjects[i] as Transform).gameObject != null)
 			{
@@ -759,14 +759,14 @@ public class GUIFunctions : MonoBehaviour
 					//check if it's appearance has been changed by animation
 					if(referenceManager.animationMan().animationModeIsOn() == true)
 					{
-						((Renderer)loadedObj.renderer).materials[j].shader = (Shader)referenceManager.animationMan().shadersHash[((Renderer)loadedObj.renderer).materials[j].name];
+						loadedObj.renderer.materials[j].shader = (Shader)referenceManager.animationMan().shadersHash[loadedObj.renderer.materials[j].name];
 					}
 					else
 					{
 						//use shader hash to assign shaders
-						((Renderer)loadedObj.renderer).materials[j].shader = (Shader)xmlFunctionsReference.shaderHash[((Renderer)loadedObj.renderer).materials[j].name];
+						loadedObj.renderer.materials[j].shader = (Shader)xmlFunctionsReference.shaderHash[loadedObj.renderer.materials[j].name];
 					}
-					setMaterialAlpha(loadedObj.renderer.materials[j], ((Renderer)loadedObj.renderer).material.GetColor("_OrigColor").a);
+					setMaterialAlpha(loadedObj.renderer.materials[j], loadedObj.renderer.material.GetColor("_OrigColor").a);
 				}
 				loadedObj.tag = "solidObject";
 				
@@ -785,7 +785,7 @@ public class GUIFunctions : MonoBehaviour
 			for(int j=0; j<mainScriptReference.exceptionObjects.Count; j++)
 			{	
 				//find list element
-				exceptionObj = (GameObject)mainScriptReference.exceptionObjects[j];
+				exceptionObj = mainScriptReference.exceptionObjects[j];
 				//get its parent
 				if(loadedObj.transform.parent == exceptionObj.transform)
 				{
@@ -799,7 +799,7 @@ public class GUIFunctions : MonoBehaviour
 			for(int j=0; j<mainScriptReference.exceptionObjectLists.Count; j++)
 			{
 				//find element
-				exceptionObjectList = (ExceptionList)mainScriptReference.exceptionObjectLists[j];
+				exceptionObjectList = mainScriptReference.exceptionObjectLists[j];
 				//for all nodes in the list
 				for(int k=0; k<exceptionObjectList.exceptions.Count; k++)
 				{

@@ -339,7 +339,7 @@ public class SelectionFunctions : MonoBehaviour
             {
                 if(selectedObjects[i].GetType() == typeof(GameObject))
                 {
-                    child = (GameObject)selectedObjects[i];
+                    child = selectedObjects[i];
                 }
                 else if( ((object)selectedObjects[i] as Transform).gameObject != null )
                 {
@@ -423,7 +423,7 @@ public class SelectionFunctions : MonoBehaviour
         {
             if(selectedObjects[i].GetType() == typeof(GameObject))
             {
-                savedObject = (GameObject)selectedObjects[i];
+                savedObject = selectedObjects[i];
             }
             else if( ((object)selectedObjects[i] as Transform).gameObject != null )
             {
@@ -442,10 +442,10 @@ public class SelectionFunctions : MonoBehaviour
         int selectedCount = selectedObjects.Count;
 
         if( selectedCount >= 1 ) {
-            lastSelectedObject = selectedObjects[selectedCount-1] as GameObject;
+            lastSelectedObject = selectedObjects[selectedCount-1];
             while( !lastSelectedObject.renderer && (selectedCount >= 1) ) {
                     selectedCount--;
-                    lastSelectedObject = selectedObjects[selectedCount] as GameObject;
+                    lastSelectedObject = selectedObjects[selectedCount];
                 }
         }
 
@@ -509,7 +509,7 @@ public class SelectionFunctions : MonoBehaviour
           	indexedObj = null;
             if(selectedObjects[i].GetType() == typeof(GameObject))
             {
-                indexedObj = (GameObject)selectedObjects[i];
+                indexedObj = selectedObjects[i];
             }
             else if( ((object)selectedObjects[i] as Transform).gameObject != null )
             {
@@ -525,10 +525,10 @@ public class SelectionFunctions : MonoBehaviour
         int selectedCount = selectedObjects.Count;
 
         if( selectedCount >= 1 ) {
-            lastSelectedObject = selectedObjects[selectedCount-1] as GameObject;
+            lastSelectedObject = selectedObjects[selectedCount-1];
             while( !lastSelectedObject.renderer && (selectedCount >= 1) ) {
                     selectedCount--;
-                    lastSelectedObject = selectedObjects[selectedCount] as GameObject;
+                    lastSelectedObject = selectedObjects[selectedCount];
                 }
         }
 
