@@ -23,9 +23,7 @@ public partial class guiMenu : MonoBehaviour
 			if ( showingDrawPopupWarning )
 			{
 				GUI.Label( new Rect( 10f, 35f, 270, 40 ), "This action will permanently erase your drawing. Would you like to go ahead?", "blueCenteredText" );
-				GUISkin tmpSkin = this.vbSkin;
-				tmpSkin = ( GUISkin ) 	Resources.Load("VB_GUISkin");
-				GUI.skin = tmpSkin;
+				GUI.skin = ( GUISkin ) Resources.Load("VB_GUISkin");
 				if ( GUI.Button( new Rect( 10, 78.5f, 109, 23 ), "Cancel" ) || GUI.Button( new Rect( 24, 75, 100, 30 ), string.Empty, "noBG" ) )
 				{
 					showingDrawPopupWarning = false;
@@ -136,9 +134,7 @@ public partial class guiMenu : MonoBehaviour
 				darkMenu = string.Empty;
 			}
 			GUI.DrawTexture( new Rect( 0, 0, moreRect.width, moreRect.height ), ( Texture ) Resources.Load( "popups/" + baseMenu + "/more" ) );
-			GUISkin tmpSkin = this.vbSkin;
-			tmpSkin = ( GUISkin ) 	Resources.Load("VB_GUISkin");
-			GUI.skin = tmpSkin;
+			GUI.skin = ( GUISkin ) Resources.Load("VB_GUISkin");
 			float n1 = 46;
 			float n2 = 39;
 			if ( GUI.Button( new Rect( 55.5f, n1, 109, 23 ), "Help" ) || GUI.Button( new Rect( 35, 42, 150, 32 ), string.Empty, "noBG" ) )

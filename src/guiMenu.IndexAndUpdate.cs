@@ -77,15 +77,13 @@ iconTex += "3dquickview";
 }
 if (GUI.Button(new Rect(currentX, currentY, currentW, 20), entry.name, currentStyle) || GUI.Button(new Rect(currentX + currentW + 4, currentY + 2, 12, 16), (Texture) Resources.Load(iconTex), "noBG"))
 {
-galleryAsset asset = null;
 quickviewsObject viewObj = null;
 bool foundAsset = false;
 string a_type = entry.type;
 if (a_type == "movie") {
 string galleryName = string.Empty;
-foreach (galleryAsset tempAsset_loopVariable in galleryMovies)
+foreach (galleryAsset asset in galleryMovies)
 {
-asset = tempAsset_loopVariable;
 if (entry.target == asset.file && !foundAsset)
 {
 galleryName = asset.fullName;
@@ -105,9 +103,8 @@ else if (a_type == "image") {
 					indexQuickview = true;
 				
 					galleryAsset foundImg = null;
-					foreach (galleryAsset tempAsset_loopVariable in galleryImages)
+					foreach (galleryAsset asset in galleryImages)
 					{
-						asset = tempAsset_loopVariable;
 						if (asset.shortName.IndexOf(entry.target) >= 0 && !foundAsset)
 						{
 							foundImg = asset;
@@ -127,11 +124,11 @@ else if (a_type == "image") {
 				
 					viewObj = null;
 					Debug.Log("Section: "+entry.section);
-					foreach (quickviewsObject tempAsset_loopVariable in (List<quickviewsObject>)viewHash[entry.section])
+					foreach (quickviewsObject quickview in (List<quickviewsObject>)viewHash[entry.section])
 					{
-						if (tempAsset_loopVariable.shortName.Trim() == entry.target.Trim())
+						if (quickview.shortName.Trim() == entry.target.Trim())
 						{
-							viewObj = tempAsset_loopVariable;
+							viewObj = quickview;
 						}
 					}
 				
@@ -302,10 +299,8 @@ obj.renderer.enabled = val;
 }
 else
 {
-Transform child;
-foreach (Transform child_loopVariable in obj.transform)
+foreach (Transform child in obj.transform)
 {
-child = child_loopVariable;
 enableRenderersOnObject(val, child.gameObject);
 }
 }
@@ -313,10 +308,8 @@ enableRenderersOnObject(val, child.gameObject);
 
 public virtual quickviewsObject getQVWithName(List<quickviewsObject> views, string target)
 {
-quickviewsObject tempView;
-foreach (quickviewsObject tempView_loopVariable in views)
+foreach (quickviewsObject tempView in views)
 {
-tempView = tempView_loopVariable;
 if (tempView.shortName == target)
 {
 return tempView;

@@ -71,11 +71,9 @@ public partial class guiMenu : MonoBehaviour
 
 	public virtual void displayQuickviews()
 	{
-        GUISkin __autoSkin = vbSkin;
         if(_showGradientBackground)
         {
-            __autoSkin = (GUISkin)(Resources.Load("VB_GUISkin_dark"));
-            GUI.skin = __autoSkin;
+            GUI.skin = (GUISkin)(Resources.Load("VB_GUISkin_dark"));
         }
 
         string name = string.Empty;

@@ -9,7 +9,6 @@ public partial class guiMenu : MonoBehaviour {
 	        public void  toggleButtons ( string  inValue  )  
 	//--------------------------------------------------------
         {
-		bool _true = true;
 		if (inValue != "definition") definitionFlag = false;
 		if (inValue != "home") homeFlag = false;
 		if (inValue != "tools") toolsFlag = false;
@@ -26,7 +25,7 @@ public partial class guiMenu : MonoBehaviour {
 		if (inValue != "screenshot") screenshotFlag = false;
 		if (inValue != "more") moreFlag = false;
 		if (inValue != "help") {
-			if (helpFlag == _true) {
+			if (helpFlag) {
 				UnityEngine.Resources.UnloadUnusedAssets(  );
 				System.GC.Collect(  );
 			}
@@ -34,14 +33,14 @@ public partial class guiMenu : MonoBehaviour {
 			helpRect = new Rect(0, UnityEngine.Screen.height, 0, 0);
 		}
 		if (inValue != "contact") {
-			if (contactFlag == _true) {
+			if (contactFlag) {
 				UnityEngine.Resources.UnloadUnusedAssets(  );
 				System.GC.Collect(  );
 			}
 			contactFlag = false;
 		}
 		if (inValue != "store") {
-			if (storeFlag == _true) externalAssetFunctionsReference.unloadStoreAssets(  );
+			if (storeFlag) externalAssetFunctionsReference.unloadStoreAssets(  );
 			storeFlag = false;
 		}
 		if (inValue != "search") searchFlag = false;
@@ -207,11 +206,10 @@ public class loadFirstScene : MonoBehaviour {
 	} 
 
 	                 public void Update ( )  {
-		bool _true = true;
-		if ( jsStart == _true && Application.CanStreamedLevelBeLoaded(1) ) { Application.LoadLevel(1); jsStart = false; } else if ( Application.CanStreamedLevelBeLoaded(1) && !pluginReady ) {
+		if ( jsStart && Application.CanStreamedLevelBeLoaded(1) ) { Application.LoadLevel(1); jsStart = false; } else if ( Application.CanStreamedLevelBeLoaded(1) && !pluginReady ) {
 			pluginReady = true;
 			Application.ExternalCall("pluginReady", "unity");
-			Application.ExternalCall("ready", "vb", _true);
+			Application.ExternalCall("ready", "vb", true);
 		}
 	} 
 }
@@ -281,8 +279,7 @@ public class mobileControlFunctions : MonoBehaviour
 							} else currentState = "hidden";
 						}
 					} else currentState = "hidden";
-					string _switch18 = currentState;					
-					if ( _switch18 == "hidden" ) guiFunctionsReference.solidSelectedObjects(); else if ( _switch18 == "transparent" ) guiFunctionsReference.hideSelectedObjects(); else if ( _switch18 == "solid" ) guiFunctionsReference.transparentSelectedObjects(); else 
+					if ( currentState == "hidden" ) guiFunctionsReference.solidSelectedObjects(); else if ( currentState == "transparent" ) guiFunctionsReference.hideSelectedObjects(); else if ( currentState == "solid" ) guiFunctionsReference.transparentSelectedObjects(); else 
 						{}
 				}
 				if ( !(objectInspectionScript.xRotationTotal > 0.1f) && !(objectInspectionScript.yRotationTotal > 0.1f) && totalTouches < 3 ) {
