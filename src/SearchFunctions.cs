@@ -214,7 +214,7 @@ public class SearchFunctions: MonoBehaviour
 	
 	public void initialize()
 	{
-		lastGender= mainScriptReference.gender;
+		lastGender=mainScriptReference.gender;
 		initialized=true;
 		
 		prepareAlphabeticalIndexes();

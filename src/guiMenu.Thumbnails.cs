@@ -212,7 +212,7 @@ public partial class guiMenu : MonoBehaviour
 		int thumbHeight = 100;
 		int leftMargin = 32;
 		int thumbSpace = 10;
-		int wdth = (Screen.width - (leftMargin * 2) - 16 - (thumbWidth * thumbSpace)) / thumbSpace;
+		int wdth = (Screen.width-(leftMargin*2)-16 - (thumbWidth*thumbSpace))/thumbSpace;
 		int halfWdth = wdth/2;
 		
 		//----------
