@@ -68,6 +68,6 @@ namespace UnityScript.Lang
         public static IEnumerator GetEnumerator(object o) => o is IEnumerable e ? e.GetEnumerator() : new object[0].GetEnumerator();
         public static void Update(IEnumerator e, object value) { }
         public static object GetProperty(object target, string name) =>
-            (object)target.GetType().GetProperty(name)?.GetValue(target) ?? target.GetType().GetField(name)?.GetValue(target);
+            target.GetType().GetProperty(name)?.GetValue(target) ?? target.GetType().GetField(name)?.GetValue(target);
     }
 }
